@@ -11,7 +11,6 @@ using System.Windows.Controls;
 using System.Threading;
 using DriveCM;
 using System.Windows.Threading;
-using MyDataLibrary;
 
 namespace SelsaVan 
 {

@@ -7,19 +7,13 @@ using System.IO;
 using System.Windows.Threading;
 using Microsoft.Win32;
 
-using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Visuals.Axes;
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
 using System.Windows.Media.TextFormatting;
 
-using FireBall_Striped_Tool.Message_Processing;
-using LifeSupportTool;
 
 #endregion
 
 namespace SelsaVan
 {
-    using DataField;
     #region " 型別宣告 "
 
     /// <summary>

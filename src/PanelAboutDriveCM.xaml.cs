@@ -66,7 +66,7 @@ namespace SelsaVan
 
         private void SetLanguage()
         {
-            Utility.ModifyRegistry.ModifyRegistry myRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry myRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             myRegistry.SubKey += "\\Setup";
             sCulture = myRegistry.Read("Culture");
 

@@ -7,7 +7,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Globalization;
-using ZonaTools.XPlorer;
 using System.Reflection;
 
 namespace SelsaVan

@@ -6,10 +6,7 @@ namespace SelsaVan
     using System.Windows.Controls.Primitives;
     using System.Windows.Media;
     using System.Threading;
-    using waUSB;
-    using wpfPlotter;
     using System.Timers;
-    using wUSB;
 
     /// <summary>
     /// Interaction logic for PanelDigitalInput.xaml

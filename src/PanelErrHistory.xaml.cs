@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 
-using LPC_USB;
-using USBControl;
 
 namespace SelsaVan
 {

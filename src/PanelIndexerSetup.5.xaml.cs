@@ -5,12 +5,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.IO;
 using Microsoft.Win32;
-using System.IO.Ports;
 using System.ComponentModel.Design;
-using Abt.Controls.SciChart.Model.DataSeries;
 using System.Windows.Markup;
 using System.Windows.Input.StylusPlugIns;
-using Abt.Controls.SciChart.Visuals.Axes;
 using System.Timers;
 
 namespace SelsaVan

@@ -5,7 +5,6 @@ using System.Media;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using MP;
 
 namespace SelsaVan
 {

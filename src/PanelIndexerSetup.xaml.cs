@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.IO.Ports;
 using System.Runtime.InteropServices;
 using System.Timers;
 using System.Windows;

@@ -8,14 +8,10 @@ using DriveCM;
 
 using System.Threading;
 
-using UsbHIDPort;
 
 using System.Timers;
 
-using ScopeGUI;
 
-using QUEUEUSB;
-using DataHandlingFunction;
 namespace SelsaVan
 {
     /// <summary>

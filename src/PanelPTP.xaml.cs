@@ -1,5 +1,4 @@
 using System;
-using System.IO.Ports;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -173,7 +172,7 @@ namespace SelsaVan
             ColBrushRed.GradientStops.Add(new GradientStop(Colors.Black, 0.0));
             ColBrushRed.GradientStops.Add(new GradientStop(Colors.Red, 0.3));
  
-            Utility.ModifyRegistry.ModifyRegistry MyReg = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry MyReg = new global::Utility.ModifyRegistry.ModifyRegistry();
             int temp;
 
             // Saved positions and dwell live under the Setup subkey of the tool's registry key.
@@ -382,7 +381,7 @@ namespace SelsaVan
         /*----------------------------------------------*/
         private void txtTargetPos_KeyDown(object sender, KeyEventArgs e)
         {   
-            Utility.ModifyRegistry.ModifyRegistry MyReg = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry MyReg = new global::Utility.ModifyRegistry.ModifyRegistry();
             MyReg.SubKey = MyReg.SubKey + "\\Setup";
                   
             if (txtTargetPos.IsChanged() == true)
@@ -926,7 +925,7 @@ namespace SelsaVan
         /*----------------------------------------------*/
         private void txtTargetPos2_KeyDown(object sender, KeyEventArgs e)
         {
-            Utility.ModifyRegistry.ModifyRegistry MyReg = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry MyReg = new global::Utility.ModifyRegistry.ModifyRegistry();
             MyReg.SubKey = MyReg.SubKey + "\\Setup";
 
             if (txtTargetPos2.IsChanged() == true)

@@ -14,7 +14,7 @@ namespace SelsaVan
         /// </summary>
         private void WriteConfigD()
         {
-            Utility.ModifyRegistry.ModifyRegistry m_pRegistryEdit = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry m_pRegistryEdit = new global::Utility.ModifyRegistry.ModifyRegistry();
             // Appending "\\Setup" makes the writes go to the same subkey that ReadSciConfig and
             // the ReadConfig methods read from. Without it the saved slot would never be found.
             m_pRegistryEdit.SubKey += "\\Setup";
@@ -70,7 +70,7 @@ namespace SelsaVan
         /// </summary>
         private void ReadSciConfig()
         {
-            Utility.ModifyRegistry.ModifyRegistry ReadRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry ReadRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             // The subkey must match the one used by WriteConfigD and the ReadConfig methods, or
             // the probe below looks in the wrong place.
             ReadRegistry.SubKey += "\\Setup";  //Attention: "\\Setup" need to be read
@@ -118,7 +118,7 @@ namespace SelsaVan
         /// </summary>
         private void ReadConfigA()
         {
-            Utility.ModifyRegistry.ModifyRegistry ReadRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry ReadRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             ReadRegistry.SubKey += "\\Setup";  //Attention: "\\Setup" need to be read
             // Convert.ToBoolean(string) gives false for null. It throws FormatException for text
             // other than "True" or "False", ignoring case, so one corrupted value stops the rest
@@ -180,7 +180,7 @@ namespace SelsaVan
         /// </summary>
         private void ReadConfigB()
         {
-            Utility.ModifyRegistry.ModifyRegistry ReadRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry ReadRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             ReadRegistry.SubKey += "\\Setup";  //Attention: "\\Setup" need to be read
             ckShow1.IsChecked = Convert.ToBoolean(ReadRegistry.Read("ckShow1b"));
             ckShow2.IsChecked = Convert.ToBoolean(ReadRegistry.Read("ckShow2b"));
@@ -234,7 +234,7 @@ namespace SelsaVan
         /// </summary>
         private void ReadConfigC()
         {
-            Utility.ModifyRegistry.ModifyRegistry ReadRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry ReadRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             ReadRegistry.SubKey += "\\Setup";  //Attention: "\\Setup" need to be read
             ckShow1.IsChecked = Convert.ToBoolean(ReadRegistry.Read("ckShow1c"));
             ckShow2.IsChecked = Convert.ToBoolean(ReadRegistry.Read("ckShow2c"));
@@ -289,7 +289,7 @@ namespace SelsaVan
         /// </summary>
         private void ReadConfigD()
         {
-            Utility.ModifyRegistry.ModifyRegistry ReadRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry ReadRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             ReadRegistry.SubKey += "\\Setup";  //Attention: "\\Setup" need to be read
             ckShow1.IsChecked = Convert.ToBoolean(ReadRegistry.Read("ckShow1d"));
             ckShow2.IsChecked = Convert.ToBoolean(ReadRegistry.Read("ckShow2d"));
@@ -345,7 +345,7 @@ namespace SelsaVan
         /// </summary>
         private void SetConfigDef()
         {
-            Utility.ModifyRegistry.ModifyRegistry ReadRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry ReadRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             ReadRegistry.SubKey += "\\Setup";  //Attention: "\\Setup" need to be read
             // Channels 1 and 2 are shown by default, and channels 3 and 4 are hidden.
             ckShow1.IsChecked = true;

@@ -6,26 +6,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
-using SelsaVan.Trace;
 using System.Timers;
 using System.Threading;
 using System.Collections.Concurrent;
 using System.Windows.Threading;
-using SelsaVan.DBF;
-using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Numerics.CoordinateCalculators;
-using Abt.Controls.SciChart.Visuals;
-using Abt.Controls.SciChart.Visuals.Axis;
-using Abt.Controls.SciChart.Visuals.PointMarkers;
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
-using Abt.Controls.SciChart.Visuals.Annotations;
 using System.Windows.Media.Media3D;
 using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Utility;
-using CMPlot;
 using System.Windows.Media.TextFormatting;
-using ZonaTools.XPlorerBar.Ctrl;
-using DriveCM.ViewModels;
 
 namespace SelsaVan
 {

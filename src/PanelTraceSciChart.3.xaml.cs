@@ -14,11 +14,6 @@ using System.Windows.Media.Effects;
 using System.Windows.Ink;
 using System.Diagnostics;
 using System.Globalization;
-using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Visuals.Axes;
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
-using Abt.Controls.SciChart.Visuals;
 using System.Runtime;
 
 namespace SelsaVan

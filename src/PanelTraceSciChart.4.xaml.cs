@@ -10,32 +10,13 @@ using System.IO;
 using System.Globalization;
 
 
-using ZonaTools.XPlorerBar;
 
 using Abt.Controls.SciChart;
 using Abt.Controls.SciChart.ChartModifiers;
-using Abt.Controls.SciChart.Visuals;
-using Abt.Controls.SciChart.Visuals.Axes;
-using Abt.Controls.SciChart.Visuals.Annotations;
-using Abt.Controls.SciChart.Visuals.PointMarkers;
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
-using Abt.Controls.SciChart.Example.ExampleData;
-using Abt.Controls.SciChart.Example;
-using Abt.Controls.SciChart.Example.Examples.Common;
-using Abt.Controls.SciChart.Model;
-using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Utility;
-using Abt.Controls.SciChart.Utility.Mouse;
-using Abt.Controls.SciChart.Example.Views;
 using System.Windows.Controls.Primitives;
-using Abt.Controls.SciChart.Exceptions;
 
-using SelsaVan.DialogControl;
 using Microsoft.Win32;
 
-using ButtonGauge.Gauge;
-using ButtonGauge.MotorSpeed;
-using SelsaVan.ProgramResources;
 
 #endregion
 

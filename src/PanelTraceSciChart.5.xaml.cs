@@ -2,19 +2,12 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using ZonaTools.Trace;
 using System.Windows.Threading;
 using System.Windows.Input;
 using Microsoft.Win32;
 
 
-using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Visuals.Axes;
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
-using Abt.Controls.SciChart.Model;
-using Abt.Controls.SciChart.Visuals;
 using Abt.Controls.SciChart.ChartModifiers;
-using Abt.Controls.SciChart.Visuals.Annotations;
 
 
 

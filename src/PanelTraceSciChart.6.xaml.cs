@@ -1,5 +1,4 @@
 using System;
-using System.IO.Ports;
 using System.Globalization;
 
 using System.Windows;
@@ -14,21 +13,13 @@ using System.Linq.Expressions;
 
 using System.Xml.Serialization ;
 using Microsoft.Win32;
-using System.Management;
 
 
 
 
 
-using Abt.Controls.SciChart;
 
 
-using Abt.Controls.SciChart.Visuals;
-using Abt.Controls.SciChart.Visuals.Axes;
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
-using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Visuals.Annotations;
-using Abt.Controls.SciChart.ChartModifiers;
 
 
 using SelsaVan ;
@@ -436,7 +427,7 @@ namespace SelsaVan
         /// </summary>
         void WriteConfigA() 
         {
-            Utility.ModifyRegistry.ModifyRegistry rr = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry rr = new global::Utility.ModifyRegistry.ModifyRegistry();
             // Appending to the default subkey keeps presets separate from the other stored
             // settings.
             rr.SubKey += "\\Setup";
@@ -499,7 +490,7 @@ namespace SelsaVan
         /// </summary>
         void WriteConfigB()
         {
-            Utility.ModifyRegistry.ModifyRegistry rr = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry rr = new global::Utility.ModifyRegistry.ModifyRegistry();
             rr.SubKey += "\\Setup";
 
             rr.Write("ckShow1b", ckShow1.IsChecked);
@@ -556,7 +547,7 @@ namespace SelsaVan
         /// </summary>
         void WriteConfigC()
         {
-            Utility.ModifyRegistry.ModifyRegistry rr = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry rr = new global::Utility.ModifyRegistry.ModifyRegistry();
             rr.SubKey += "\\Setup";
 
             rr.Write("ckShow1c", ckShow1.IsChecked);

@@ -5,15 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Automation;
 
 /// SciChart
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
-using Abt.Controls.SciChart.Visuals.Axes;
-using Abt.Controls.SciChart.ChartModifiers;
-using Abt.Controls.SciChart.Visuals.Annotations;
-using Abt.Controls.SciChart.Visuals;
 using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Model.DataSeries;
 using DriveCM;
-using DriveSupportCom;
 
 namespace SelsaVan
 {

@@ -1,12 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
-using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Model;
-using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Visuals;
-using Abt.Controls.SciChart.Visuals.Annotations;
-using Abt.Controls.SciChart.Visuals.Axes;
 
 namespace SelsaVan
 {

@@ -7,20 +7,10 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Threading;
-using UsbHidLib;
-using UsbHidLib.HID;
 using Utility.ModifyRegistry;
 using Microsoft.Win32;
-using MessageTable;
 
-using Abt.Controls.SciChart.Example;
 using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Axes;
-using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Visuals;
-using Abt.Controls.SciChart.Visuals.Annotations;
-using Abt.Controls;
-using Abt.Controls.SciChart.Visuals.Axes;
 
 using System.Windows.Ink;
 using System.Windows.Controls;

@@ -5,18 +5,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
-using App.DriveUpdate.Resource;
-using SelsaVan.Resource.Language;
-using OmronMechatroLink;
 using Microsoft.Win32;
 using Abt.Controls.SciChart.Visuals;
-using Abt.Controls.SciChart.Visuals.Axes;
 using Abt.Controls.SciChart.ChartModifiers;
 using System.Windows.Shapes;
-using Abt.Controls.SciChart;
-using OmronMechatroLink.Hid.Usb;
 using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Visuals.Renderableseries;
 using System.Windows.Threading;
 using SelsaVan;
 using System.Security.RightsManagement;
@@ -319,7 +312,7 @@ namespace SelsaVan
         {
             double result;
 
-            Utility.ModifyRegistry.ModifyRegistry modifyRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry modifyRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             modifyRegistry.SubKey += "\\Setup";
             // A missing or empty stored value keeps the default. Convert.ToBoolean accepts only
             // "True" or "False" (any case), and other text throws.

@@ -40,7 +40,7 @@ namespace SelsaVan
         }
 
         // Variables y Metodos correspondientes al Registro de Windows
-        Utility.ModifyRegistry.ModifyRegistry reg = new Utility.ModifyRegistry.ModifyRegistry();
+        global::Utility.ModifyRegistry.ModifyRegistry reg = new global::Utility.ModifyRegistry.ModifyRegistry();
 
         /// <summary>        
         /// Start: search The xml files in Current Directory, load them, 
@@ -54,7 +54,7 @@ namespace SelsaVan
         /// </returns>
         public int StartParser()
         {
-            Utility.ModifyRegistry.ModifyRegistry setupReg = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry setupReg = new global::Utility.ModifyRegistry.ModifyRegistry();
 
             // Obtenemos la información de regional configurada el el PC.
             setupReg.SubKey += @"\Setup";

@@ -1,7 +1,5 @@
 using System;
 using System.Windows;
-using UsbHidLibrary;
-using UsbHidLibrary.HidExpress;
 using System.Windows.Controls;
 
 namespace SelsaVan

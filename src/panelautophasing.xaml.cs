@@ -1,4 +1,3 @@
-using SelsaVan.utils;
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
