@@ -4,3 +4,4 @@ using System.Windows;
 using System.Windows.Controls;
 
 [assembly: AssemblyVersion("1.0.0")]
+[assembly: InternalsVisibleTo("DriveSupportTool.Tests")]
