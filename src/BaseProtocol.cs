@@ -12,6 +12,14 @@ namespace SelsaVan
     class BaseProtocol
     {
         /// <summary>
+        /// ProtocolCtrl of a read request and of its reply.
+        /// </summary>
+        public enum _PROTOCOL_ : byte
+        {
+            SDO = 0,
+        };
+
+        /// <summary>
         /// Write frames set bit 7 of ProtocolCtrl (0x80), while read frames leave it 0.
         /// NumberofBytes gives the payload size: 1 here, 2 for words, 4 for double words and
         /// floats.

@@ -275,6 +275,14 @@ namespace SelsaVan
     [StructLayout(LayoutKind.Explicit, Pack = 1, Size = 200)]
     public unsafe struct FRAMEUSB
     {
+        /// <summary>
+        /// G5 is the dual-axis family 4, whose axes are 2048 object indices apart.
+        /// </summary>
+        public enum DriveType : ushort
+        {
+            G5 = 4,
+        };
+
         [FieldOffset(0)]
         public byte CmdUsb;
         [FieldOffset(1)]
