@@ -12,7 +12,7 @@ namespace SelsaVan
     using System.Windows.Controls;
     using System.Windows.Markup;
 
-    public class PanelComDiag : System.Windows.Window, SelsaVan.IPanel, System.Windows.Markup.IComponentConnector {
+    public partial class PanelComDiag : System.Windows.Window, SelsaVan.IPanel, System.Windows.Markup.IComponentConnector {
         
         private string szMemErrorWrite;
         
@@ -30,6 +30,8 @@ namespace SelsaVan
 
         private ushort nDrvFamily = 0x0;
 
+        // The markup compiler generates these members (and InitializeComponent, _CreateDelegate, Connect below) from tabcommsetup/panelcomdiag.xaml; the hand-written copies stay out of the build.
+#if PANELCOMDIAG_HANDWRITTEN_GENERATED_CODE
         internal System.Windows.Controls.ListBox listBox1;
         
         internal System.Windows.Controls.CheckBox chkEnabledLog;
@@ -49,6 +51,7 @@ namespace SelsaVan
         internal System.Windows.Controls.Button button2;
         
         private bool _contentLoaded;
+#endif
         
         public PanelComDiag() {
             this.InitializeComponent();
@@ -293,6 +296,7 @@ namespace SelsaVan
             this.Resources.MergedDictionaries.Add(dict);
         }
         
+#if PANELCOMDIAG_HANDWRITTEN_GENERATED_CODE
         [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public void InitializeComponent() {
@@ -363,5 +367,6 @@ namespace SelsaVan
                 break;
             }
         }
+#endif
     }
 }
