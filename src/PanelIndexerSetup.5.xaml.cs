@@ -201,6 +201,11 @@ namespace SelsaVan
             _timer.Enabled = true;
             System.Windows.MessageBox.Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Information);
         }
+        private void TriggerAutoClose(string caption)
+        {
+            var wHandle = FindWindowByCaption(IntPtr.Zero, caption);
+            if (wHandle != IntPtr.Zero) PostMessage(wHandle, 0x0010 /* WM_CLOSE */, 0, 0);
+        }
         private void WriteCurrentIndex()
         {
         }

@@ -9,6 +9,8 @@ namespace SelsaVan
 {
     public partial class PanelIndexerSetup : UserControl, IPanel
     {
+        // Packed layouts used by nothing; the pieces use the string-typed records in PanelIndexerSetup.Records.cs.
+#if PACKED_INDEX_RECORDS
         /// <summary>
         /// A full set of objects for one index row, listed in the same order as the sub-index
         /// sequence used by the IndexData arrays.
@@ -29,6 +31,7 @@ namespace SelsaVan
             internal PanelIndexerSetup._OBJECT_TUNINNG_ Other;
             internal PanelIndexerSetup._OBJECT_TUNINNG_ Control;
         }
+#endif
         /// <summary>
         /// One drive object entry. Pack = 1 keeps the fields unpadded, giving 2 + 1 + 4 + 4 = 11
         /// bytes per entry. Lenght is the data width in bytes on the drive, either 2 or 4, and
@@ -42,6 +45,8 @@ namespace SelsaVan
             public int Lenght;
             public int Value;
         }
+        // Packed layouts used by nothing; the pieces use the string-typed records in PanelIndexerSetup.Records.cs.
+#if PACKED_INDEX_RECORDS
         /// <summary>
         /// The byte-packed offline image of one index, with no padding. Its size is 6 × 1 + 2 × 2 +
         /// 6 × 4 = 34 bytes. The field order and widths define that layout, so reordering or
@@ -65,6 +70,7 @@ namespace SelsaVan
             internal uint RegPosition;
             internal uint RegVelocity;
         }
+#endif
         /// <summary>
         /// Holds one whole index for copy and paste between the eight index rows.
         /// </summary>
