@@ -208,9 +208,9 @@ namespace SelsaVan
             }
             finally
             {
-                // RMC_Stop runs even when the external master was used, so it is called without a
-                // matching RMC_InitKernel.
-                RMC_Stop();
+                // The kernel is stopped only where OpenConnection started it: with the external
+                // master no EtherCAT library is loaded.
+                if (!bUseExtMaster) RMC_Stop();
             }            
         }
 

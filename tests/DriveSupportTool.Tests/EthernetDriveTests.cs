@@ -26,11 +26,10 @@ namespace DriveSupportTool.Tests
             return hw;
         }
 
-        // EthernetUdp.CloseConnection calls RMC_Stop() in its finally block, outside its catch: without the EtherCAT DLL
-        // (always so here) the DllNotFoundException leaves CloseConnection after the socket is closed.
+        // With the external master (the setting is missing here) closing calls no EtherCAT library, which is not here.
         static void Close(EthernetUdp hw)
         {
-            try { hw.CloseConnection(); } catch (DllNotFoundException) { }
+            hw.CloseConnection();
             Assert.False(hw.isOpenConnection());
         }
 
