@@ -20,6 +20,8 @@ namespace SelsaVan
 {
     public partial class PanelTraceSciChart : System.Windows.Controls.UserControl, IPanel
     {
+        // Second copies of fields that PanelTraceSciChart.xaml.cs declares; only those are built.
+#if PIECE_DUPLICATE_FIELDS
         ushort nChannelCfg;
         bool bLogStart;   
         bool isHwInterfaceUSB;
@@ -32,6 +34,7 @@ namespace SelsaVan
         double baseTime;
         FFT2 _transform;
         double FreqFFTRes;
+#endif
 
 
         void SendCmdCfgTrig()

@@ -561,8 +561,8 @@ namespace SelsaVan
         ///
         private void btOpenGainWindow_Click(object sender, RoutedEventArgs e)
         {
-            if (ci != null)
-                ci.Invoke(sender, e);
+            if (evtOpenGainWindow != null)
+                evtOpenGainWindow.Invoke(sender, e);
         }
         #endregion
 

@@ -392,8 +392,8 @@ namespace SelsaVan
                                     {
                                         for (int j = 0; j < frame.tcData.nLen / nChannelCfg; j++)
                                         {
-                                            control = frame.tcData.data.FixedElementField[i];
-                                            dataLogCh[nDataCh].Enqueue(frame.tcData.data.FixedElementField[i]);
+                                            control = frame.tcData.data[i];
+                                            dataLogCh[nDataCh].Enqueue(frame.tcData.data[i]);
                                             i = i + 1;
                                         }
                                     } 
@@ -460,7 +460,7 @@ namespace SelsaVan
             txRequestData.trigDataReq.FunCode = (byte)(CommFunction.CTRL_TRIGGER + FCOffset);
             if (bALARM_HISTORY) txRequestData.trigDataReq.FunCode = (byte)(txRequestData.trigDataReq.FunCode + 4); //CTRL_ALARM_HISTORY
             
-            txRequestData.trigDataReq.Control = (char)TraceTriggered.REQUESTDATA;
+            txRequestData.trigDataReq.Control = (byte)TraceTriggered.REQUESTDATA;
             UInt32 startAddress = 0;
 
             if (bLogTrigStart == false) return;
@@ -471,7 +471,7 @@ namespace SelsaVan
             {
                 if (frame.trigDataResp.ChannelSelect == 0)
                 {
-                    for (int i = 0; i < frame.trigDataResp.Len; i++) dataLog.Enqueue(frame.trigDataResp.data.FixedElementField[i]);
+                    for (int i = 0; i < frame.trigDataResp.Len; i++) dataLog.Enqueue(frame.trigDataResp.data[i]);
                     startAddress = (UInt32)frame.trigDataResp.Len + (UInt32)Convert.ToUInt16(msg.queueSendReq.SWAP16(frame.trigDataResp.Address)); //add phase(of timing loop) or adress m objects
                     nPointsTriggerLog += frame.trigDataResp.Len;
                 }
@@ -492,7 +492,7 @@ namespace SelsaVan
             {
                 if (frame.trigDataResp.ChannelSelect == 1)
                 {
-                    for (int i = 0; i < frame.trigDataResp.Len; i++) dataLog.Enqueue(frame.trigDataResp.data.FixedElementField[i]);
+                    for (int i = 0; i < frame.trigDataResp.Len; i++) dataLog.Enqueue(frame.trigDataResp.data[i]);
                     startAddress = (UInt32)frame.trigDataResp.Len + (UInt32)Convert.ToUInt16(msg.queueSendReq.SWAP16(frame.trigDataResp.Address)); //add phase(of timing loop) or adress m objects
                     nPointsTriggerLog += frame.trigDataResp.Len;
                 }
@@ -513,7 +513,7 @@ namespace SelsaVan
             {
                 if (frame.trigDataResp.ChannelSelect == 2)
                 {
-                    for (int i = 0; i < frame.trigDataResp.Len; i++) dataLog.Enqueue(frame.trigDataResp.data.FixedElementField[i]);
+                    for (int i = 0; i < frame.trigDataResp.Len; i++) dataLog.Enqueue(frame.trigDataResp.data[i]);
                     startAddress = (UInt32)frame.trigDataResp.Len + (UInt32)Convert.ToUInt16(msg.queueSendReq.SWAP16(frame.trigDataResp.Address)); //add phase(of timing loop) or adress m objects
                     nPointsTriggerLog += frame.trigDataResp.Len;
                 }
@@ -537,7 +537,7 @@ namespace SelsaVan
             {
                 if (frame.trigDataResp.ChannelSelect == 3)
                 {
-                    for (int i = 0; i < frame.trigDataResp.Len; i++) dataLog.Enqueue(frame.trigDataResp.data.FixedElementField[i]);
+                    for (int i = 0; i < frame.trigDataResp.Len; i++) dataLog.Enqueue(frame.trigDataResp.data[i]);
                     startAddress = (UInt32)frame.trigDataResp.Len + (UInt32)Convert.ToUInt16(msg.queueSendReq.SWAP16(frame.trigDataResp.Address)); //add phase(of timing loop) or adress m objects
                     nPointsTriggerLog += frame.trigDataResp.Len;
                 }
@@ -603,13 +603,13 @@ namespace SelsaVan
             txCfgUsbContTrace.CmdUsb = (byte)CMD.CMD_USB_SEND_FRAME;
             if (isHwInterfaceUSB)
             {
-                txCfgUsbContTrace.tc.FunCode = (char)((byte)CommFunction.CTRL_USB_DATA + FCOffset);
+                txCfgUsbContTrace.tc.FunCode = (byte)((byte)CommFunction.CTRL_USB_DATA + FCOffset);
             }
             else
             {
-                txCfgUsbContTrace.tc.FunCode = (char)((byte)CommFunction.CTRL_TRACE + FCOffset);
+                txCfgUsbContTrace.tc.FunCode = (byte)((byte)CommFunction.CTRL_TRACE + FCOffset);
             }
-            txCfgUsbContTrace.tc.Control = (char)TraceContinuos.START;
+            txCfgUsbContTrace.tc.Control = (byte)TraceContinuos.START;
             nSendFrames = nSendFrames + 1;
             msg.queueSendReq.AddToQueue(txCfgUsbContTrace);
         }
@@ -621,13 +621,13 @@ namespace SelsaVan
             txCfgUsbContTrace.CmdUsb = (byte)CMD.CMD_USB_SEND_FRAME;
             if (isHwInterfaceUSB)
             {
-                txCfgUsbContTrace.tc.FunCode = (char)((byte)CommFunction.CTRL_USB_DATA + FCOffset);
+                txCfgUsbContTrace.tc.FunCode = (byte)((byte)CommFunction.CTRL_USB_DATA + FCOffset);
             }
             else
             {
-                txCfgUsbContTrace.tc.FunCode = (char)((byte)CommFunction.CTRL_TRACE + FCOffset);
+                txCfgUsbContTrace.tc.FunCode = (byte)((byte)CommFunction.CTRL_TRACE + FCOffset);
             }
-            txCfgUsbContTrace.tc.Control = (char)TraceContinuos.STOP;
+            txCfgUsbContTrace.tc.Control = (byte)TraceContinuos.STOP;
 
             msg.queueSendReq.AddToQueue(txCfgUsbContTrace);
         }
@@ -639,14 +639,14 @@ namespace SelsaVan
             txCfgUsbContTrace.CmdUsb = (byte)CMD.CMD_USB_SEND_FRAME;
             if(isHwInterfaceUSB) 
             {
-                txCfgUsbContTrace.tc.FunCode = (char)((byte)CommFunction.CTRL_USB_DATA + FCOffset);
+                txCfgUsbContTrace.tc.FunCode = (byte)((byte)CommFunction.CTRL_USB_DATA + FCOffset);
             }
             else
             {
-                txCfgUsbContTrace.tc.FunCode = (char)((byte)CommFunction.CTRL_TRACE + FCOffset);
+                txCfgUsbContTrace.tc.FunCode = (byte)((byte)CommFunction.CTRL_TRACE + FCOffset);
             }
             
-            txCfgUsbContTrace.tc.Control = (char)TraceContinuos.CFG;
+            txCfgUsbContTrace.tc.Control = (byte)TraceContinuos.CFG;
             txCfgUsbContTrace.tc.nCycleTime = msg.queueSendReq.SWAP16(Convert.ToUInt16(nCycle * (cbxSamplingTime.SelectedIndex + 5)));
 
             nChannelCfg = 0;
@@ -762,7 +762,7 @@ namespace SelsaVan
             txCfgUsbContTrace.CmdUsb = (byte)CMD.CMD_USB_SEND_FRAME;
             txCfgUsbContTrace.trigger.FunCode = (byte)(CommFunction.CTRL_TRIGGER + FCOffset);
             if (bALARM_HISTORY) txCfgUsbContTrace.trigger.FunCode = (byte)(txCfgUsbContTrace.trigger.FunCode + 4); //CTRL_ALARM_HISTORY
-            txCfgUsbContTrace.trigger.Control = (char)TraceTriggered.STOP;
+            txCfgUsbContTrace.trigger.Control = (byte)TraceTriggered.STOP;
             msg.queueSendReq.AddToQueue(txCfgUsbContTrace);
         }
 
@@ -772,13 +772,16 @@ namespace SelsaVan
             txCfgUsbContTrace.CmdUsb = (byte)CMD.CMD_USB_SEND_FRAME;
             txCfgUsbContTrace.trigger.FunCode = (byte)(CommFunction.CTRL_TRIGGER + FCOffset);
             if (bALARM_HISTORY) txCfgUsbContTrace.trigger.FunCode = (byte)(txCfgUsbContTrace.trigger.FunCode + 4); //CTRL_ALARM_HISTORY
-            txCfgUsbContTrace.trigger.Control = (char)TraceTriggered.START;
+            txCfgUsbContTrace.trigger.Control = (byte)TraceTriggered.START;
             msg.queueSendReq.AddToQueue(txCfgUsbContTrace);
         }
 
+        // Second dataLogCh: PanelTraceSciChart.xaml.cs declares it as Queue<float>[] (Dequeue is used); only that one is built.
+#if PIECE_DUPLICATE_FIELDS
         // members
 
         private ConcurrentQueue<float>[] dataLogCh = new ConcurrentQueue<float>[4]; // for 4 channels - logging
+#endif
 
 
     }

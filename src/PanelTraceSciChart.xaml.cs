@@ -94,6 +94,8 @@ namespace SelsaVan
         #endregion
 
         #region CONTROLS
+        // PanelTraceSciChart.xaml declares these controls through x:Name, so this copy stays out of the build.
+#if HAND_DECLARED_CONTROLS
         internal PanelTraceSciChart panelTrace;
         internal Grid Layout;
         internal Grid LayOutPlot;
@@ -223,6 +225,7 @@ namespace SelsaVan
         internal TextBox ch4_dx;
         internal TextBox ch4_dy;
         internal TextBox ch4_freq;
+#endif
         #endregion
 
         ParserFile xmlParser = new ParserFile();
