@@ -1,0 +1,130 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using SelsaVan;
+using Xunit;
+
+namespace DriveSupportTool.Tests
+{
+    [CollectionDefinition(nameof(ParserFileTests), DisableParallelization = true)]
+    public class WorkingFolderCollection { }
+
+    /// <summary>
+    /// Runs ParserFile as CommManager does, over copies of the shipped files (src/Devices/*.xml, which the
+    /// program's build copies flat into its output and so into this test's output) in a temporary working folder.
+    /// The working folder is process-wide, so these tests run apart from the others.
+    /// </summary>
+    [Collection(nameof(ParserFileTests))]
+    public class ParserFileTests : IDisposable
+    {
+        private readonly string oldDir = Directory.GetCurrentDirectory();
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "parser-" + Guid.NewGuid().ToString("N"));
+
+        public ParserFileTests()
+        {
+            MessageBoxStandIn.Install();
+            Directory.CreateDirectory(dir);
+            foreach (string f in new[] { "Drives_e.xml", "EoE_64_Axis.xml" })
+                File.Copy(Path.Combine(AppContext.BaseDirectory, f), Path.Combine(dir, f));
+            Directory.SetCurrentDirectory(dir);
+            MessageBoxStandIn.Shown.Clear();
+        }
+
+        public void Dispose()
+        {
+            Directory.SetCurrentDirectory(oldDir);
+            Directory.Delete(dir, true);
+        }
+
+        private static ParserFile Load(out int[] results)
+        {
+            var parser = new ParserFile();
+            Assert.Equal(10, parser.StartParser());
+            results = Enumerable.Range(0, parser.GetNumDevices()).Select(parser.SetObjectList).ToArray();
+            return parser;
+        }
+
+        private static ObjectIndx Find(ObjectIndx[] list, string index) { return list.Single(o => o.Index == index); }
+
+        [Fact]
+        public void ShippedDictionariesGiveTheFourProductsInOrder()
+        {
+            ParserFile parser = Load(out int[] results);
+
+            Assert.Equal(new[] { 0, 0, 0, 0 }, results);
+            Assert.Empty(MessageBoxStandIn.Shown);
+            Assert.Equal("en-US", ParserFile.Culture);
+            for (int i = 0; i < 4; i++)
+                Assert.Equal(gConst.ProductTypeArray[i].Trim(), parser.GetSlaveDeviceName(i));
+
+            ObjectIndx[] list = parser.GetObjectList(0);
+            ObjectIndx motorId = Find(list, "#x2000");
+            Assert.Equal(("Motor ID", "UINT", "rw", "0x0001", "0x270F"), (motorId.Name, motorId.Type, motorId.AccessRW, motorId.MinValue, motorId.MaxValue));
+            ObjectIndx target = Find(list, "#x607A");
+            Assert.Equal(("DINT", "0x80000001", "0x7FFFFFFF"), (target.Type, target.MinValue, target.MaxValue));
+            ObjectIndx speed = Find(list, "#x2600");
+            Assert.Equal(("ro", "0x8000", "0x7FFF"), (speed.AccessRW, speed.MinValue, speed.MaxValue));
+            Assert.Equal("STRING(16)", Find(list, "#x240D").Type);
+            Assert.Equal("0x0000", Find(list, "#x2800").DefaultValue);
+
+            SubItem[] store = Find(list, "#x1010").subObject;
+            Assert.Equal(4, Find(list, "#x1010").nSubItems);
+            Assert.Equal(new[] { "0", "1", "4", "5" }, store.Take(4).Select(s => s.SubIdx));
+            Assert.Equal(("USINT", "ro", "0x05"), (store[0].Type, store[0].AccessRW, store[0].DefaultData));
+            Assert.Equal(("Save all parameters", "UDINT", "rw"), (store[1].Name, store[1].Type, store[1].AccessRW));
+            SubItem switchSpeed = Find(list, "#x6099").subObject[1];
+            Assert.Equal(("0x0", "0x40000000"), (switchSpeed.MinValue, switchSpeed.MaxValue));
+            Assert.Equal(17, Find(list, "#x2702").nSubItems);
+            Assert.Equal("STRING(28)", Find(list, "#x2702").subObject[16].Type);
+
+            // The index records (0x3000-0x3009, 0x3100-0x313F) belong to families 2 and 3 only.
+            Assert.DoesNotContain(list, o => o.Index.StartsWith("#x31"));
+            Assert.Equal(64, parser.GetObjectList(2).Count(o => o.Index.StartsWith("#x31")));
+            ObjectIndx record = Find(parser.GetObjectList(3), "#x313F");
+            Assert.Equal(12, record.nSubItems);
+            Assert.Equal(("11", "Action", "UINT"), (record.subObject[11].SubIdx, record.subObject[11].Name, record.subObject[11].Type));
+            Assert.Equal(("DINT", "0x00000000"), (record.subObject[3].Type, record.subObject[3].MinValue));
+        }
+
+        [Fact]
+        public void DeviceBreakingARuleIsReportedAndLeftOut()
+        {
+            // A plain (non-DT) object with sub-items fails its whole device, and the later devices move up.
+            var doc = new XmlDocument();
+            doc.Load("Drives_e.xml");
+            doc.SelectSingleNode("//Device[2]/Profile/Dictionary/Objects/Object[Index='#x2000']/Info").InnerXml += "<SubItem><Name>Wrong</Name></SubItem>";
+            doc.Save("Drives_e.xml");
+
+            if (!MessageBoxStandIn.Active) return; // with the real desktop framework the parser would open a dialog
+            ParserFile parser = Load(out int[] results);
+
+            Assert.Equal(new[] { 0, 0x8001, 0, 0 }, results);
+            Assert.StartsWith("Error Parser", Assert.Single(MessageBoxStandIn.Shown));
+            Assert.Contains(parser.GetObjectList(1), o => o.Index == "#x3100");
+            Assert.Throws<ArgumentOutOfRangeException>(() => parser.GetObjectList(3));
+        }
+
+        [Fact]
+        public void MalformedFileAbortsTheScan()
+        {
+            if (!MessageBoxStandIn.Active) return;
+            File.WriteAllText("Broken_e.xml", "<EtherCATInfo><Vendor>");
+
+            Assert.Equal(1, new ParserFile().StartParser());
+            Assert.Contains("XmlException", Assert.Single(MessageBoxStandIn.Shown));
+        }
+
+        [Fact]
+        public void EoEBaseFileHasTheNodesTheSetupDialogRewrites()
+        {
+            var doc = new XmlDocument();
+            doc.Load("EoE_64_Axis.xml");
+
+            Assert.Single(doc.SelectNodes("//EtherCATConfig/Config/Master/Info/Source"));
+            XmlNodeList data = doc.SelectNodes("//EtherCATConfig/Config/Slave/Mailbox/EoE/InitCmds/InitCmd/Data");
+            Assert.Equal(2, data.Count);
+            Assert.All(data.Cast<XmlNode>(), d => Assert.Equal(124, d.InnerText.Length));
+        }
+    }
+}
