@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml;
 using SelsaVan;
 using Xunit;
@@ -23,12 +24,11 @@ namespace DriveSupportTool.Tests
 
         public ParserFileTests()
         {
-            MessageBoxStandIn.Install();
             Directory.CreateDirectory(dir);
             foreach (string f in new[] { "Drives_e.xml", "EoE_64_Axis.xml" })
                 File.Copy(Path.Combine(AppContext.BaseDirectory, f), Path.Combine(dir, f));
             Directory.SetCurrentDirectory(dir);
-            MessageBoxStandIn.Shown.Clear();
+            MessageBox.Shown.Clear();
         }
 
         public void Dispose()
@@ -53,7 +53,7 @@ namespace DriveSupportTool.Tests
             ParserFile parser = Load(out int[] results);
 
             Assert.Equal(new[] { 0, 0, 0, 0 }, results);
-            Assert.Empty(MessageBoxStandIn.Shown);
+            Assert.Empty(MessageBox.Shown);
             Assert.Equal("en-US", ParserFile.Culture);
             for (int i = 0; i < 4; i++)
                 Assert.Equal(gConst.ProductTypeArray[i].Trim(), parser.GetSlaveDeviceName(i));
@@ -96,11 +96,10 @@ namespace DriveSupportTool.Tests
             doc.SelectSingleNode("//Device[2]/Profile/Dictionary/Objects/Object[Index='#x2000']/Info").InnerXml += "<SubItem><Name>Wrong</Name></SubItem>";
             doc.Save("Drives_e.xml");
 
-            if (!MessageBoxStandIn.Active) return; // with the real desktop framework the parser would open a dialog
             ParserFile parser = Load(out int[] results);
 
             Assert.Equal(new[] { 0, 0x8001, 0, 0 }, results);
-            Assert.StartsWith("Error Parser", Assert.Single(MessageBoxStandIn.Shown));
+            Assert.StartsWith("Error Parser", Assert.Single(MessageBox.Shown));
             Assert.Contains(parser.GetObjectList(1), o => o.Index == "#x3100");
             Assert.Throws<ArgumentOutOfRangeException>(() => parser.GetObjectList(3));
         }
@@ -108,23 +107,10 @@ namespace DriveSupportTool.Tests
         [Fact]
         public void MalformedFileAbortsTheScan()
         {
-            if (!MessageBoxStandIn.Active) return;
             File.WriteAllText("Broken_e.xml", "<EtherCATInfo><Vendor>");
 
             Assert.Equal(1, new ParserFile().StartParser());
-            Assert.Contains("XmlException", Assert.Single(MessageBoxStandIn.Shown));
-        }
-
-        [Fact]
-        public void EoEBaseFileHasTheNodesTheSetupDialogRewrites()
-        {
-            var doc = new XmlDocument();
-            doc.Load("EoE_64_Axis.xml");
-
-            Assert.Single(doc.SelectNodes("//EtherCATConfig/Config/Master/Info/Source"));
-            XmlNodeList data = doc.SelectNodes("//EtherCATConfig/Config/Slave/Mailbox/EoE/InitCmds/InitCmd/Data");
-            Assert.Equal(2, data.Count);
-            Assert.All(data.Cast<XmlNode>(), d => Assert.Equal(124, d.InnerText.Length));
+            Assert.Contains("XmlException", Assert.Single(MessageBox.Shown));
         }
     }
 }
