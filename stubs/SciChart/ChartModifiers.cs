@@ -30,7 +30,7 @@ namespace Abt.Controls.SciChart.ChartModifiers
         internal SciChartSurface Surface;
         internal ModifierGroup Group;
 
-        public SciChartSurface ParentSurface { get { return Surface ?? (Group == null ? null : Group.ParentSurface); } }
+        internal SciChartSurface ParentSurface { get { return Surface ?? (Group == null ? null : Group.ParentSurface); } }
 
         /// <summary>The points under the modifier: by default the last point of each series with data.</summary>
         public ChartDataObject SeriesData { get { return new ChartDataObject(GetSeriesInfo()); } }
