@@ -478,6 +478,9 @@ namespace SelsaVan
         {
             // Unlike the other combos, this handler has no IsLoaded guard. It therefore writes to
             // the drive even when the selection is set from code or from a received frame.
+            // A cleared selection (EnterPanel clears the items) is not written.
+            if (cbxTypeMotor.SelectedIndex < 0)
+                return;
             msg.WriteSdoWord(vectData[0].Index, 0, (ushort)cbxTypeMotor.SelectedIndex);
 
             // Odd motor type indices are linear motors. Changing the checkbox here switches the

@@ -246,8 +246,9 @@ namespace SelsaVan
                 }
                 if (bValid)
                 {
-                    // Rows whose type is not a 1, 2 or 4 byte integer leave nLen unchanged, so no
+                    // Rows whose type is not a 1, 2 or 4 byte integer leave nLen at 0, so no
                     // write is sent for them.
+                    nLen = 0;
                     WriteValueFromDb(listDs402.ObjList[i].ValDec, listDs402.ObjList[i].DataType, ref nLen, ref Val1, ref Val2, ref Val3);
                     if (nLen == 1)
                     {

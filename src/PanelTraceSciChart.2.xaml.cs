@@ -773,6 +773,11 @@ namespace SelsaVan
             {
                 lock (lockObj)
                 {
+                    // The continuous trace's per-channel queues (dataLogCh) are drained here, on the UI thread.
+                    nProcessNewDataCh0();
+                    nProcessNewDataCh1();
+                    nProcessNewDataCh2();
+                    nProcessNewDataCh3();
                     using (this.Plot[4].SuspendUpdates())
                     {
                     }
