@@ -7,6 +7,7 @@ using System.IO;
 using System.Windows.Threading;
 using Microsoft.Win32;
 
+using Abt.Controls.SciChart;
 using System.Windows.Media.TextFormatting;
 
 

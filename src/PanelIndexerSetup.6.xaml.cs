@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using ZonaTools.XPlorerBar;
 using System.Xml.Serialization;
 using System.Windows.Threading;
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Ports;
 using System.Runtime.InteropServices;
 using System.Timers;
 using System.Windows;

@@ -10,6 +10,8 @@ using System.Timers;
 using System.Threading;
 using System.Collections.Concurrent;
 using System.Windows.Threading;
+using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Visuals;
 using System.Windows.Media.Media3D;
 using Abt.Controls.SciChart.Model.DataSeries;
 using System.Windows.Media.TextFormatting;

@@ -14,6 +14,9 @@ using System.Windows.Media.Effects;
 using System.Windows.Ink;
 using System.Diagnostics;
 using System.Globalization;
+using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Model.DataSeries;
+using Abt.Controls.SciChart.Visuals;
 using System.Runtime;
 
 namespace SelsaVan

@@ -10,9 +10,12 @@ using System.IO;
 using System.Globalization;
 
 
+using ZonaTools.XPlorerBar;
 
 using Abt.Controls.SciChart;
 using Abt.Controls.SciChart.ChartModifiers;
+using Abt.Controls.SciChart.Visuals;
+using Abt.Controls.SciChart.Model.DataSeries;
 using System.Windows.Controls.Primitives;
 
 using Microsoft.Win32;

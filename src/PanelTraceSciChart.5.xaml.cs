@@ -7,6 +7,8 @@ using System.Windows.Input;
 using Microsoft.Win32;
 
 
+using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Visuals;
 using Abt.Controls.SciChart.ChartModifiers;
 
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO.Ports;
 using System.Globalization;
 
 using System.Windows;
@@ -13,13 +14,18 @@ using System.Linq.Expressions;
 
 using System.Xml.Serialization ;
 using Microsoft.Win32;
+using System.Management;
 
 
 
 
 
+using Abt.Controls.SciChart;
 
 
+using Abt.Controls.SciChart.Visuals;
+using Abt.Controls.SciChart.Model.DataSeries;
+using Abt.Controls.SciChart.ChartModifiers;
 
 
 using SelsaVan ;

@@ -5,7 +5,10 @@ using System.Windows.Controls;
 using System.Windows.Automation;
 
 /// SciChart
+using Abt.Controls.SciChart.ChartModifiers;
+using Abt.Controls.SciChart.Visuals;
 using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Model.DataSeries;
 using DriveCM;
 
 namespace SelsaVan

@@ -1,6 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
+using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Model.DataSeries;
+using Abt.Controls.SciChart.Visuals;
 
 namespace SelsaVan
 {

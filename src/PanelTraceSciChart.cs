@@ -11,6 +11,8 @@ using Utility.ModifyRegistry;
 using Microsoft.Win32;
 
 using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Model.DataSeries;
+using Abt.Controls.SciChart.Visuals;
 
 using System.Windows.Ink;
 using System.Windows.Controls;

@@ -9,6 +9,7 @@ using Microsoft.Win32;
 using Abt.Controls.SciChart.Visuals;
 using Abt.Controls.SciChart.ChartModifiers;
 using System.Windows.Shapes;
+using Abt.Controls.SciChart;
 using Abt.Controls.SciChart.Model.DataSeries;
 using System.Windows.Threading;
 using SelsaVan;

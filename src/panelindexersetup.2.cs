@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
+using System.Management;
 using System.Net.Sockets;
 using System.Threading;
 using System.Timers;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Management;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Controls.Primitives;
