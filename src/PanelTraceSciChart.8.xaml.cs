@@ -53,16 +53,35 @@ namespace SelsaVan
             REQUESTDATA = 3,
         }
 
-        // The frame type every command frame carries (the other frame builders write CmdUsb = 2).
-        private enum CMD : byte { CMD_USB_SEND_FRAME = 2 }
+        /// <summary>
+        /// The frame type every command frame carries (the other frame builders write CmdUsb = 2).
+        /// </summary>
+        private enum CMD : byte
+        {
+            CMD_USB_SEND_FRAME = 2,
+        }
 
-        // Trace function codes, sent plus FCOffset. The drive takes 100 and 103 as continuous trace
-        // (CtrlFuncCode.CONTINUOS, CONTINUOSEOE); the code does not fix which name owns which, so
-        // CTRL_TRACE (Ethernet/RS-422) is taken as 100 and CTRL_USB_DATA (USB) as 103.
-        private enum CommFunction : byte { CTRL_TRACE = 100, CTRL_TRIGGER = 101, CTRL_USB_DATA = 103 }
+        /// <summary>
+        /// Trace function codes, sent plus FCOffset. The drive takes 100 and 103 as continuous trace
+        /// (CtrlFuncCode.CONTINUOS, CONTINUOSEOE); the code does not fix which name owns which, so
+        /// CTRL_TRACE (Ethernet/RS-422) is taken as 100 and CTRL_USB_DATA (USB) as 103.
+        /// </summary>
+        private enum CommFunction : byte
+        {
+            CTRL_TRACE = 100,
+            CTRL_TRIGGER = 101,
+            CTRL_USB_DATA = 103,
+        }
 
-        // Network index passed to SetHwInterfaceType, in the order of the network list.
-        private enum TYPENETWORK { USBSTANDARD = 0, TCPIP = 1, RS232 = 2 }
+        /// <summary>
+        /// Network index passed to SetHwInterfaceType, in the order of the network list.
+        /// </summary>
+        private enum TYPENETWORK
+        {
+            USBSTANDARD = 0,
+            TCPIP = 1,
+            RS232 = 2,
+        }
 
         private delegate void UpdaterDelegate1();
         private delegate void UpdaterDelegate2();

@@ -3,7 +3,7 @@
 namespace Abt.Controls.SciChart
 {
     /// <summary>How an axis chooses its visible range; the stand-in only holds the value.</summary>
-    public enum AutoRange { Once, Always, Never }
+    public enum AutoRange { Always, Never }
 
     public interface IRange
     {

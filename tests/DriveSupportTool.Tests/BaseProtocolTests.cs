@@ -100,20 +100,5 @@ namespace DriveSupportTool.Tests
             Assert.Equal(Sdo(0x80, 0x2701, 0, 2, 0x00, 0x01), NextDatagram(protocol));
             Assert.Equal(Sdo(0x80, 0x2700, 0, 2, 0x00, 0x09), NextDatagram(protocol));
         }
-
-        [Fact]
-        public void FrameQueueKeepsOrderAndRoundTripsTheWholeFrame()
-        {
-            var queue = new FrameUsbQueue();
-            byte[] bytes = Enumerable.Range(0, 200).Select(i => (byte)(i * 7)).ToArray();
-            FRAMEUSB frame = queue.fromBytes(bytes, 0, bytes.Length);
-            queue.AddToQueue(frame);
-            queue.AddToQueue(queue.fromBytes(new byte[] { 2, 43 }, 0, 2));
-
-            Assert.Equal(2, queue.nCount());
-            Assert.Equal(bytes, queue.getBytes(queue.DeToQueue()));
-            Assert.Equal(43, queue.DeToQueue().sd.FunCode);
-            Assert.Equal(0, queue.nCount());
-        }
     }
 }

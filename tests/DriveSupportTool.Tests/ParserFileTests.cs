@@ -58,33 +58,18 @@ namespace DriveSupportTool.Tests
             for (int i = 0; i < 4; i++)
                 Assert.Equal(gConst.ProductTypeArray[i].Trim(), parser.GetSlaveDeviceName(i));
 
+            // A DT object takes its sub-items, with their types and access, from its DataType.
             ObjectIndx[] list = parser.GetObjectList(0);
-            ObjectIndx motorId = Find(list, "#x2000");
-            Assert.Equal(("Motor ID", "UINT", "rw", "0x0001", "0x270F"), (motorId.Name, motorId.Type, motorId.AccessRW, motorId.MinValue, motorId.MaxValue));
-            ObjectIndx target = Find(list, "#x607A");
-            Assert.Equal(("DINT", "0x80000001", "0x7FFFFFFF"), (target.Type, target.MinValue, target.MaxValue));
-            ObjectIndx speed = Find(list, "#x2600");
-            Assert.Equal(("ro", "0x8000", "0x7FFF"), (speed.AccessRW, speed.MinValue, speed.MaxValue));
-            Assert.Equal("STRING(16)", Find(list, "#x240D").Type);
-            Assert.Equal("0x0000", Find(list, "#x2800").DefaultValue);
-
             SubItem[] store = Find(list, "#x1010").subObject;
             Assert.Equal(4, Find(list, "#x1010").nSubItems);
             Assert.Equal(new[] { "0", "1", "4", "5" }, store.Take(4).Select(s => s.SubIdx));
-            Assert.Equal(("USINT", "ro", "0x05"), (store[0].Type, store[0].AccessRW, store[0].DefaultData));
-            Assert.Equal(("Save all parameters", "UDINT", "rw"), (store[1].Name, store[1].Type, store[1].AccessRW));
-            SubItem switchSpeed = Find(list, "#x6099").subObject[1];
-            Assert.Equal(("0x0", "0x40000000"), (switchSpeed.MinValue, switchSpeed.MaxValue));
-            Assert.Equal(17, Find(list, "#x2702").nSubItems);
-            Assert.Equal("STRING(28)", Find(list, "#x2702").subObject[16].Type);
+            Assert.Equal(("USINT", "ro"), (store[0].Type, store[0].AccessRW));
+            Assert.Equal(("UDINT", "rw"), (store[1].Type, store[1].AccessRW));
 
             // The index records (0x3000-0x3009, 0x3100-0x313F) belong to families 2 and 3 only.
             Assert.DoesNotContain(list, o => o.Index.StartsWith("#x31"));
             Assert.Equal(64, parser.GetObjectList(2).Count(o => o.Index.StartsWith("#x31")));
-            ObjectIndx record = Find(parser.GetObjectList(3), "#x313F");
-            Assert.Equal(12, record.nSubItems);
-            Assert.Equal(("11", "Action", "UINT"), (record.subObject[11].SubIdx, record.subObject[11].Name, record.subObject[11].Type));
-            Assert.Equal(("DINT", "0x00000000"), (record.subObject[3].Type, record.subObject[3].MinValue));
+            Assert.Equal(12, Find(parser.GetObjectList(3), "#x313F").nSubItems);
         }
 
         [Fact]

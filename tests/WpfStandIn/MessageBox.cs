@@ -5,11 +5,11 @@
 // box fails with its text instead of hanging on a dialog.
 namespace System.Windows
 {
-    public enum MessageBoxResult { None = 0, OK = 1, Cancel = 2, Yes = 6, No = 7 }
+    public enum MessageBoxResult { }
 
-    public enum MessageBoxButton { OK = 0, OKCancel = 1, YesNoCancel = 3, YesNo = 4 }
+    public enum MessageBoxButton { YesNo = 4 }
 
-    public enum MessageBoxImage { None = 0, Error = 16, Question = 32, Warning = 48, Information = 64 }
+    public enum MessageBoxImage { Warning = 48 }
 
     public static class MessageBox
     {
