@@ -2,8 +2,9 @@
 // program's own UDP transport (EthernetUdp + BaseProtocol) run against something on a machine without hardware.
 // It listens on UDP port 7000 of the address it is given, answers every datagram with exactly one reply
 // from port 7000 to the sender, and keeps an object table (index, sub-index -> value bytes) seeded from the
-// default values of the device dictionary XML, if one is given:
-//   SDO (function code 43): a write stores the value, a read answers with what the table holds (unknown = 0);
+// default values of the device dictionary XML (device name and versions included), if one is given:
+//   SDO (function code 43): a write stores the value, a read answers with what the table holds (unknown = 0), as
+//   wide as the dictionary types the object (a text: as long as it is), as wide as asked for objects it does not know;
 //   trace (function codes 100..105, PanelTraceSciChart): control frames are echoed; a continuous START is answered
 //   with a data packet, a triggered START with "captured", and each data request of a triggered capture with up to
 //   14 points; every sample is the value the table holds at that moment for the object behind the channel.
@@ -15,15 +16,14 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using System.Xml;
 
 static class DriveStandIn
 {
-    // One table entry: the value's bytes (numbers little-endian, text in reading order) and its kind:
-    // 'u' unsigned, 'i' signed, 'f' float, 't' text.
-    sealed class Entry { public byte[] Bytes = new byte[0]; public char Kind = 'u'; }
+    // One table entry: the value's bytes (numbers little-endian, text in reading order), its kind:
+    // 'u' unsigned, 'i' signed, 'f' float, 't' text, and its width as the dictionary types it (0 = not typed).
+    sealed class Entry { public byte[] Bytes = new byte[0]; public char Kind = 'u'; public int Width; }
 
     static readonly Dictionary<int, Entry> table = new Dictionary<int, Entry>();
 
@@ -52,7 +52,6 @@ static class DriveStandIn
         IPAddress address = IPAddress.Parse(args[0]);
         int product = args.Count > 1 ? int.Parse(args[1], CultureInfo.InvariantCulture) : 0;
         if (args.Count > 2) Seed(args[2], product);
-        SetDeviceName(product);
 
         if (untilStdinCloses)
             new Thread(() => { while (Console.In.ReadLine() != null) { } Environment.Exit(0); }) { IsBackground = true }.Start();
@@ -60,8 +59,7 @@ static class DriveStandIn
         using (Socket sck = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
         {
             sck.Bind(new IPEndPoint(address, 7000));
-            Console.WriteLine("listening on {0}:7000, product {1}, device name \"{2}\", {3} objects",
-                address, product, Encoding.ASCII.GetString(table[Key(0x1008, 0)].Bytes), table.Count);
+            Console.WriteLine("listening on {0}:7000, product {1}, {2} objects", address, product, table.Count);
             byte[] buffer = new byte[1500];
             while (true)
             {
@@ -102,7 +100,7 @@ static class DriveStandIn
             }
             else
             {
-                width = Math.Max(1, Math.Min(width, Math.Min(8, rq.Length - 12)));
+                width = Math.Max(1, Math.Min(width, Math.Min(4, rq.Length - 12)));
                 byte[] v = Slice(rq, 12, width);
                 Array.Reverse(v);
                 e.Bytes = v;
@@ -117,7 +115,7 @@ static class DriveStandIn
             data = e == null ? new byte[0] : Slice(e.Bytes, 0, Math.Min(40, e.Bytes.Length));
         else
         {
-            data = new byte[Math.Max(1, Math.Min(width, 40))];
+            data = new byte[e != null && e.Width > 0 ? e.Width : Math.Max(1, Math.Min(width, 40))];
             if (e != null) Array.Copy(e.Bytes, data, Math.Min(e.Bytes.Length, data.Length));
             Array.Reverse(data);
         }
@@ -203,12 +201,12 @@ static class DriveStandIn
     {
         Entry e = Find(index, sub);
         if (e == null || e.Kind == 't' || e.Bytes.Length == 0) return 0f;
-        byte[] b = new byte[8];
-        Array.Copy(e.Bytes, b, Math.Min(8, e.Bytes.Length));
-        if (e.Kind == 'f') return e.Bytes.Length >= 8 ? (float)BitConverter.ToDouble(b, 0) : BitConverter.ToSingle(b, 0);
-        long v = BitConverter.ToInt64(b, 0);
-        int bits = 8 * Math.Min(8, e.Bytes.Length);
-        if (e.Kind == 'i' && bits < 64) v = (v << (64 - bits)) >> (64 - bits);    // sign-extend
+        byte[] b = new byte[4];
+        Array.Copy(e.Bytes, b, Math.Min(4, e.Bytes.Length));
+        if (e.Kind == 'f') return BitConverter.ToSingle(b, 0);
+        long v = BitConverter.ToUInt32(b, 0);
+        int bits = 8 * Math.Min(4, e.Bytes.Length);
+        if (e.Kind == 'i') v = (v << (64 - bits)) >> (64 - bits);    // sign-extend
         return v;
     }
 
@@ -230,8 +228,9 @@ static class DriveStandIn
     }
 
     // The device dictionary: //EtherCATInfo/Descriptions/Devices/Device[product]/Profile/Dictionary/Objects/Object,
-    // Index "#x2000", Type, Info/DefaultData as hex bytes (numbers little-endian); DT* types carry Info/SubItem
-    // entries whose sub-indices come, in order, from DataTypes/DataType[Name = Type]/SubItem/SubIdx.
+    // Index "#x2000", Type, Info/DefaultData as hex bytes (numbers little-endian, text in reading order); DT* types
+    // take their sub-items from DataTypes/DataType[Name = Type]/SubItem (SubIdx, Type), each one's Info/DefaultData
+    // from the object's Info/SubItem in the same place, as the program's ParserFile pairs them.
     static void Seed(string path, int product)
     {
         XmlDocument doc = new XmlDocument();
@@ -258,11 +257,12 @@ static class DriveStandIn
             XmlNodeList defs = null;
             foreach (XmlNode dt in dictionary.SelectNodes("DataTypes/DataType"))
                 if (Text(dt, "Name") == type) defs = dt.SelectNodes("SubItem");
-            for (int i = 0; i < items.Count; i++)
+            for (int i = 0; i < Math.Max(items.Count, defs != null ? defs.Count : 0); i++)
             {
                 XmlNode def = defs != null && i < defs.Count ? defs[i] : null;
                 int sub = def != null && Text(def, "SubIdx") != null ? int.Parse(Text(def, "SubIdx"), CultureInfo.InvariantCulture) : i;
-                Put(index, sub, def != null ? Text(def, "Type") ?? "" : "", Text(items[i], "Info/DefaultData"));
+                string hex = i < items.Count ? Text(items[i], "Info/DefaultData") : null;
+                Put(index, sub, def != null ? Text(def, "Type") ?? "" : "", hex);
             }
         }
     }
@@ -278,9 +278,12 @@ static class DriveStandIn
         Entry e = new Entry();
         string t = type.ToUpperInvariant();
         if (t.Contains("STRING")) e.Kind = 't';
-        else if (t.StartsWith("REAL") || t.StartsWith("LREAL")) e.Kind = 'f';
-        else if (t.StartsWith("SINT") || t.StartsWith("INT") || t.StartsWith("DINT") || t.StartsWith("LINT")) e.Kind = 'i';
+        else if (t.StartsWith("REAL")) e.Kind = 'f';
+        else if (t.StartsWith("SINT") || t.StartsWith("INT") || t.StartsWith("DINT")) e.Kind = 'i';
         else if (t.Length == 0 && IsTextIndex(index)) e.Kind = 't';
+        if (t == "BOOL" || t == "SINT" || t == "USINT") e.Width = 1;
+        else if (t == "INT" || t == "UINT") e.Width = 2;
+        else if (t == "DINT" || t == "UDINT" || t == "REAL") e.Width = 4;
         if (hex != null)
         {
             e.Bytes = new byte[hex.Length / 2];
@@ -288,36 +291,5 @@ static class DriveStandIn
                 e.Bytes[i] = byte.Parse(hex.Substring(2 * i, 2), NumberStyles.HexNumber);
         }
         table[Key(index, sub)] = e;
-    }
-
-    // ---- identity ----
-
-    // The program's identity check (PanelDriveInfoPopUp.CheckFrameUsb, 0x1008 -> CommManager.DrvMatch), restated:
-    // the name needs at least 6 characters; s = char 5 when it is 'C' or 'P', else chars 0..2; product 0 wants
-    // s = "iPM" or "PEG", product 1 s = "C", product 2 s = "P", product 3 char 3 = 'L'.
-    static bool Accepts(int product, string name)
-    {
-        if (name.Length < 6) return false;
-        string s = name[5] == 'C' || name[5] == 'P' ? name.Substring(5, 1) : name.Substring(0, 3);
-        switch (product)
-        {
-            case 0: return s == "iPM" || s == "PEG";
-            case 1: return s == "C";
-            case 2: return s == "P";
-            case 3: return name[3] == 'L';
-            default: return true;
-        }
-    }
-
-    // 0x1008 keeps the dictionary's name when the chosen product accepts it; otherwise a name built to the rule
-    // above goes into the table. Chars 3..4 "04" keep the trace panel's sample cycle for the 'C'/'P' products.
-    static void SetDeviceName(int product)
-    {
-        Entry e = Find(0x1008, 0);
-        if (e != null && e.Kind == 't' && Accepts(product, Encoding.ASCII.GetString(e.Bytes))) return;
-        string[] built = { "iPM04A", "PDN04C", "PDS04P", "PDVL04" };
-        string name = built[Math.Max(0, Math.Min(3, product))];
-        if (!Accepts(product, name)) throw new InvalidOperationException("device name does not pass the identity check");
-        table[Key(0x1008, 0)] = new Entry { Bytes = Encoding.ASCII.GetBytes(name), Kind = 't' };
     }
 }

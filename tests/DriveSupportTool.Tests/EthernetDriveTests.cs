@@ -43,6 +43,8 @@ namespace DriveSupportTool.Tests
             return hw.GetFrameFromQueueToRcv();
         }
 
+        // Reads are sent as the panels send them, whatever the object's width (PanelManual reads the word 0x2600 as a
+        // dword, panelHoming the dword 0x6064 as a word), and decoded as the panels decode them.
         [Fact]
         public unsafe void ParameterWrittenIsReadBack()
         {
@@ -53,12 +55,13 @@ namespace DriveSupportTool.Tests
                 {
                     hw = Open();
                     BaseProtocol msg = new BaseProtocol();
-                    msg.WriteSdoWord(0x2004, 0, 0x1234);
-                    msg.ReadSdoWord(0x2004, 0);
-                    msg.WriteSdoSDWord(0x607A, 0, -100000);
-                    msg.ReadSdoDWord(0x607A, 0);
+                    msg.WriteSdoWord(0x2600, 0, 0x1234);
+                    msg.ReadSdoDWord(0x2600, 0);
+                    msg.WriteSdoSDWord(0x6064, 0, -100000);
+                    msg.ReadSdoWord(0x6064, 0);
                     msg.WriteSdoArrByte(0x240D, 0, "Axis-7".ToCharArray());
                     msg.ReadSdoWordLen(0x240D, 0, 2);
+                    msg.ReadSdoWord(0x100A, 0);
 
                     FRAMEUSB ack = Exchange(hw, msg);
                     Assert.Equal(43, ack.sd.FunCode);
@@ -66,20 +69,17 @@ namespace DriveSupportTool.Tests
 
                     FRAMEUSB word = Exchange(hw, msg);
                     Assert.Equal(0, word.sd.ProtocolCtrl);
-                    Assert.Equal(0x2004, msg.SWAP16(word.sd.Index));
+                    Assert.Equal(0x2600, msg.SWAP16(word.sd.Index));
                     Assert.Equal(0x1234, msg.SWAP16(word.sd.DataWord));
 
                     Exchange(hw, msg);
                     FRAMEUSB dword = Exchange(hw, msg);
-                    Assert.Equal(0x607A, msg.SWAP16(dword.sd.Index));
+                    Assert.Equal(0x6064, msg.SWAP16(dword.sd.Index));
                     Assert.Equal(-100000, msg.SWAPI32(dword.sd.DataInt32));
 
                     Exchange(hw, msg);
-                    FRAMEUSB text = Exchange(hw, msg);
-                    int length = msg.SWAP16(text.sd.NumberofBytes);
-                    char[] name = new char[length];
-                    for (int i = 0; i < length; i++) name[i] = (char)text.sd.Data[i];
-                    Assert.Equal("Axis-7", new string(name));
+                    Assert.Equal("Axis-7", Text(msg, Exchange(hw, msg)));
+                    Assert.Equal("B01.03", Text(msg, Exchange(hw, msg)));   // the dictionary's boot version
                     Assert.Equal(0, msg.GetNumberSendFrame());
                 }
                 finally
@@ -89,6 +89,13 @@ namespace DriveSupportTool.Tests
                     drive.WaitForExit(5000);
                 }
             }
+        }
+
+        static unsafe string Text(BaseProtocol msg, FRAMEUSB text)
+        {
+            char[] name = new char[msg.SWAP16(text.sd.NumberofBytes)];
+            for (int i = 0; i < name.Length; i++) name[i] = (char)text.sd.Data[i];
+            return new string(name);
         }
 
         [Fact]
@@ -112,12 +119,14 @@ namespace DriveSupportTool.Tests
         }
 
         // The stand-in's build output is copied beside the tests (DriveSupportTool.Tests.csproj, target CopyDriveStandIn).
-        // It prints one line once its socket is bound, and ends when its standard input closes (--stdin).
+        // It prints one line once its socket is bound, and ends when its standard input closes (--stdin). It is product 0
+        // of the device dictionary the program's build copies beside the tests.
         static Process StartStandIn()
         {
             string dll = Path.Combine(AppContext.BaseDirectory, "DriveStandIn", "DriveStandIn.dll");
             ProcessStartInfo start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet");
-            foreach (string arg in new[] { dll, DriveIp, "0", "--stdin" }) start.ArgumentList.Add(arg);
+            string dictionary = Path.Combine(AppContext.BaseDirectory, "Drives_e.xml");
+            foreach (string arg in new[] { dll, DriveIp, "0", dictionary, "--stdin" }) start.ArgumentList.Add(arg);
             start.UseShellExecute = false;
             start.RedirectStandardInput = true;
             start.RedirectStandardOutput = true;
