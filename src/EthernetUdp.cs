@@ -209,8 +209,15 @@ namespace SelsaVan
             finally
             {
                 // The kernel is stopped only where OpenConnection started it: with the external
-                // master no EtherCAT library is loaded.
-                if (!bUseExtMaster) RMC_Stop();
+                // master no EtherCAT library is loaded. Without API_EtherCAT.dll OpenConnection showed
+                // its DLL-import message and no kernel runs, so there is none to stop.
+                try
+                {
+                    if (!bUseExtMaster) RMC_Stop();
+                }
+                catch (DllNotFoundException)
+                {
+                }
             }            
         }
 

@@ -126,7 +126,8 @@ namespace SelsaVan
                 // AllOfTheComPortList.
                 reg.Write("AllOfTheComPortList", Buf.ToString());
             }
-            catch (System.IO.IOException)
+            // Without Modbusx.dll the object is still made, with no port: the RS-422 link stays offline.
+            catch (Exception ex) when (ex is System.IO.IOException || ex is DllNotFoundException)
             {
             }
         }
@@ -141,7 +142,13 @@ namespace SelsaVan
             // A non-numeric value throws FormatException and one outside 0–255 throws
             // OverflowException. Neither is caught here.
             NodeId = Convert.ToByte(sNodeAddress);
-            Modbusx_SetNodeAddr(NodeId);
+            try
+            {
+                Modbusx_SetNodeAddr(NodeId);
+            }
+            catch (DllNotFoundException)
+            {
+            }
         }
 
         /// <summary>
@@ -170,7 +177,7 @@ namespace SelsaVan
                 else
                     isOpen = false;
             }
-            catch (System.IO.IOException)
+            catch (Exception ex) when (ex is System.IO.IOException || ex is DllNotFoundException)
             {
                 isOpen = false;
                 return false;
@@ -192,7 +199,7 @@ namespace SelsaVan
                 rcvData.ClearQueue();
                 Modbusx_PortClose();
             }
-            catch (System.IO.IOException)
+            catch (Exception ex) when (ex is System.IO.IOException || ex is DllNotFoundException)
             {
                 isOpen = false;
             }

@@ -22,6 +22,17 @@ namespace DriveSupportTool.Tests
         }
 
         [Fact]
+        public void Rs422LinkWithoutModbusxDllStaysClosed()
+        {
+            // As CommManager makes it and ONLINE_MODBUS / CloseConnection use it; Modbusx.dll is not here.
+            var modBus = new Modbusx();
+            modBus.SetNodeAddress("1");
+            Assert.False(modBus.OpenConnection());
+            modBus.CloseConnection();
+            Assert.False(modBus.isOpenConnection());
+        }
+
+        [Fact]
         public void TraceSpectrumPeaksAtTheSignalsBin()
         {
             // The trace panel's FFT view: 256 samples (init(8)) of a sine of 5 periods.
