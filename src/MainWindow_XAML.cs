@@ -530,12 +530,12 @@ namespace SelsaVan
 
 		private void mnKorManual_Click(object sender, RoutedEventArgs e)
 		{
-			System.Diagnostics.Process.Start("Drive CM 매뉴얼E(151207)_V1.1.pdf");
+			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("Drive CM 매뉴얼E(151207)_V1.1.pdf") { UseShellExecute = true });
 		}
 		
 		private void mnEngManual_Click(object sender, RoutedEventArgs e)
 		{
-			System.Diagnostics.Process.Start("Drive CM 매뉴얼E(151207)_V1.1.pdf");
+			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("Drive CM 매뉴얼E(151207)_V1.1.pdf") { UseShellExecute = true });
 		}
 
 		private void PacketView()

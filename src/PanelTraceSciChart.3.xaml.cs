@@ -407,7 +407,7 @@ namespace SelsaVan
                     ScreenshotUtil.ExportElementToPng(LayOutPlot, fileName);
                     // The saved PNG is opened right away with the handler the shell has registered
                     // for that file type.
-                    System.Diagnostics.Process.Start(fileName);
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(fileName) { UseShellExecute = true });
                 }
             }
             catch (System.IO.IOException exc)
