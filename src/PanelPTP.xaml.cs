@@ -761,7 +761,7 @@ namespace SelsaVan
                             break;
                         }
                     case 0x240B:        // 0x240B, 0x00
-                        cbxModulo.SelectedIndex = Convert.ToInt32(frame.sd.DataByte);
+                        cbxModulo.SelectedIndex = Convert.ToInt32(msg.SWAP16(frame.sd.DataWord));
                         break;
 
                     case 0x240C:         // 0x240C, 0x00
