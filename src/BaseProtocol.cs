@@ -146,7 +146,7 @@ namespace SelsaVan
                 fMessage.sd.ProtocolCtrl = (byte)(1 << 7);
                 fMessage.sd.NodeId = (byte)0;
                 fMessage.sd.Reserved = (byte)0;
-                fMessage.sd.NumberofBytes = SWAP16(4);
+                fMessage.sd.NumberofBytes = SWAP16((ushort)Value.Length);
                 fMessage.sd.Index = SWAP16((UInt16)CheckIndexOffset(Idx));
                 fMessage.sd.SubIndex = (byte)SubIdx;
 

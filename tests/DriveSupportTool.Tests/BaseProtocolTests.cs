@@ -44,12 +44,14 @@ namespace DriveSupportTool.Tests
             protocol.WriteSdoDWord(0x1010, 1, 0x65766173);
             protocol.WriteSdoFloat(0x2300, 2, 1.5f);
             protocol.WriteSdoArrByte(0x240D, 0, "AXIS".ToCharArray());
+            protocol.WriteSdoArrByte(0x240D, 0, "Axis-7".ToCharArray());
 
             Assert.Equal(Sdo(0x80, 0x6060, 0, 1, 6), NextDatagram(protocol));
             Assert.Equal(Sdo(0x80, 0x2101, 0, 2, 0x12, 0x34), NextDatagram(protocol));
             Assert.Equal(Sdo(0x80, 0x1010, 1, 4, 0x65, 0x76, 0x61, 0x73), NextDatagram(protocol));
             Assert.Equal(Sdo(0x80, 0x2300, 2, 4, 0x3F, 0xC0, 0x00, 0x00), NextDatagram(protocol));
             Assert.Equal(Sdo(0x80, 0x240D, 0, 4, (byte)'A', (byte)'X', (byte)'I', (byte)'S'), NextDatagram(protocol));
+            Assert.Equal(Sdo(0x80, 0x240D, 0, 6, (byte)'A', (byte)'x', (byte)'i', (byte)'s', (byte)'-', (byte)'7'), NextDatagram(protocol));
             Assert.Equal(0, protocol.GetNumberSendFrame());
         }
 
