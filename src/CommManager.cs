@@ -500,10 +500,9 @@ namespace SelsaVan
 
         private Boolean CheckModbusAddress(string sAddr)
         {
-            // The pattern is not anchored, so any text holding a digit passes it. Convert.ToInt16
-            // then throws a FormatException on input such as "12a" and an OverflowException above
-            // 32767. Input with no digits skips the range check and returns true.
-            Match match1 = Regex.Match(sAddr, @"\d{1,3}");
+            // The pattern is anchored, so only one to three digits pass it and Convert.ToInt16
+            // cannot throw. Input that does not match returns false.
+            Match match1 = Regex.Match(sAddr, @"^[0-9]{1,3}$");
 
             if (match1.Success)
             {
@@ -527,16 +526,15 @@ namespace SelsaVan
                     return false;
                 }
             }
-            return true;
+            return match1.Success;
         }
 
 
         private Boolean CheckIpSlaveAddress(string sIpAddr)
         {
-            // The pattern is not anchored either, so a string with five parts or trailing text can
-            // get through to the split. Each part goes through Convert.ToInt16 and can throw on
-            // text that is not a number.
-            Match match1 = Regex.Match(sIpAddr, @"\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}");
+            // The pattern is anchored, so only four dot-separated parts of one to three digits
+            // reach the split, and Convert.ToInt16 cannot throw on them.
+            Match match1 = Regex.Match(sIpAddr, @"^[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}$");
 
             if (match1.Success)
             {
@@ -719,6 +717,8 @@ namespace SelsaVan
 
             Boolean status = false;
 
+            if (!CheckModbusAddress(sTargetId)) return status;
+
             // Every ONLINE_ path clears all status flags first, and any existing connection is
             // closed before hw is switched to the new interface.
             ResetConnectionFlag();
@@ -740,8 +740,7 @@ namespace SelsaVan
                 AddNodeObject(nNetworkType, nDriveFamily, sTargetId);
 
                 // Slaves[0] is taken on the assumption that AddNodeObject added a node. If the
-                // address check rejected it, or the list was already populated, this reads an
-                // older node or throws on an empty list.
+                // list was already populated, this reads an older node.
                 SlaveElement s = HwNet[nNetworkType].Slaves[0];
                 s.nPosXmlModel = nDriveFamily;
 
@@ -769,6 +768,8 @@ namespace SelsaVan
         public Boolean ONLINE_ENET(int nNetworkType, int nDriveFamily, String sLocalIp, String sTargetIp)
         {
             Boolean status = false;
+
+            if (!CheckIpSlaveAddress(sTargetIp)) return status;
 
             ResetConnectionFlag();
 
