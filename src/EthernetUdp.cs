@@ -181,6 +181,7 @@ namespace SelsaVan
                                             MessageBoxImage.Warning);
                         break;
                 }
+                if (sck != null && !sck.Connected) sck.Close();
                 isOpen = false;
                 return false;
             }
@@ -245,7 +246,10 @@ namespace SelsaVan
                 {
                     // With an empty send queue, DeToQueue throws on a null Nullable. The catch
                     // below then marks the link closed.
-                    sendingBytes = sendData.getBytes(sendData.DeToQueue());
+                    lock (lockObj)
+                    {
+                        sendingBytes = sendData.getBytes(sendData.DeToQueue());
+                    }
 
                     // The send starts at offset 1 and carries 28 bytes, so byte 0 of the
                     // marshalled frame is never transmitted. The struct must therefore be at least
@@ -272,7 +276,10 @@ namespace SelsaVan
                     for (j = 1; j <= nRcvByte; j++) rcvPacket[j] = buffer[j - 1];
                     // fromBytes copies at most the struct size from the 200-byte buffer, so any
                     // longer tail is dropped.
-                    rcvData.AddToQueue(rcvData.fromBytes(rcvPacket, 0, rcvPacket.Length));
+                    lock (lockObj)
+                    {
+                        rcvData.AddToQueue(rcvData.fromBytes(rcvPacket, 0, rcvPacket.Length));
+                    }
                     if (bSetDebug)
                     {
                         strData = "";
