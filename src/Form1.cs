@@ -271,8 +271,8 @@ namespace SelsaVan {
 		/// Packs the controls of the visible motor-encoder sub-panel into MotorEncoderConfig. For
 		/// any case that writes the word, the word is replaced whole, so bits left over from
 		/// another encoder type are cleared. Index 0 and unknown indices leave the previous word
-		/// untouched. Convert.ToUInt32 throws on empty, non-numeric or negative text, and the
-		/// exception escapes to the calling click handler before any page is switched.
+		/// untouched. Convert.ToUInt32 throws on empty, non-numeric or negative text; the calling
+		/// click handler shows the message and stays on the page.
 		/// </summary>
 		private void GetMotorEncoderConfigValue() {
 			switch (cbxMotorEncType.SelectedIndex) {
@@ -521,10 +521,20 @@ namespace SelsaVan {
 
 			// Only pages 1 and 2 own packed words. Other pages write straight into the statics
 			// through their change handlers.
-			if (index == 1)
-				GetMotorEncoderConfigValue();
-			if (index == 2)
-				GetLoadEncoderConfigValue();
+			try {
+				if (index == 1)
+					GetMotorEncoderConfigValue();
+				if (index == 2)
+					GetLoadEncoderConfigValue();
+			}
+			catch (FormatException ex) {
+				MessageBox.Show(ex.Message);
+				return;
+			}
+			catch (OverflowException ex) {
+				MessageBox.Show(ex.Message);
+				return;
+			}
 
             for (int i = 0; i < listpanel.Count; i++)
             	listpanel[i].Visible = false;
@@ -596,10 +606,20 @@ namespace SelsaVan {
 			if (index == listpanel.Count - 1)
 				return;
 			
-			if (index == 1)
-				GetMotorEncoderConfigValue();
-			if (index == 2)
-				GetLoadEncoderConfigValue();
+			try {
+				if (index == 1)
+					GetMotorEncoderConfigValue();
+				if (index == 2)
+					GetLoadEncoderConfigValue();
+			}
+			catch (FormatException ex) {
+				MessageBox.Show(ex.Message);
+				return;
+			}
+			catch (OverflowException ex) {
+				MessageBox.Show(ex.Message);
+				return;
+			}
 
             for (int i = 0; i < listpanel.Count; i++)
 				listpanel[i].Visible = false;
