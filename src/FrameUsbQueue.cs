@@ -99,10 +99,10 @@ namespace SelsaVan
             {
                 for (int j = 0; j < 8; j++)
                 {
-                    // This mirrors every bit: the byte order is reversed and the bits inside each
-                    // byte are reversed too. For example, byte 0x01 becomes 0x80 at the opposite
-                    // end. It is not the same as the byte swap in SWAP32.
-                    newVal[valBytes.Length - i - 1] += (byte)(((valBytes[i] >> j) & 0x1) * (0x80 >> j));
+                    // This reverses the byte order only; the bits inside each byte keep their
+                    // positions. For example, byte 0x01 stays 0x01 at the opposite end. It is the
+                    // same as the byte swap in SWAP32.
+                    newVal[valBytes.Length - i - 1] += (byte)(((valBytes[i] >> j) & 0x1) << j);
                 }
             }
             return BitConverter.ToSingle(newVal, 0);            
