@@ -217,7 +217,11 @@ namespace SelsaVan
                 {
                     byte[] ch = new byte[262];
                     
-                    FRAMEUSB fr1 = sendData.DeToQueue();
+                    FRAMEUSB fr1;
+                    lock (lockObj)
+                    {
+                        fr1 = sendData.DeToQueue();
+                    }
                     Byte[] data = sendData.getBytes(fr1);
  
                     // remueve el primer byte del array, si no envia mal  
@@ -277,7 +281,10 @@ namespace SelsaVan
 
                     // Only the nCountRead bytes actually read become the queued frame. An empty
                     // read below the error limit is still passed on with a count of 0.
-                    rcvData.AddToQueue(rcvData.fromBytes(rcvBytes, 0, nCountRead));
+                    lock (lockObj)
+                    {
+                        rcvData.AddToQueue(rcvData.fromBytes(rcvBytes, 0, nCountRead));
+                    }
                     int nX2;
                     if (bSetDebug)
                     {
@@ -329,7 +336,7 @@ namespace SelsaVan
                 FRAMEUSB? frAux = default(FRAMEUSB?);
                 if (rcvData.nCount() > 0)
                     return rcvData.DeToQueue();
-                return frAux.Value;
+                return frAux.GetValueOrDefault();
             }
         }
         public string GetMessageDebug()
