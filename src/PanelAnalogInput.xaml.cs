@@ -574,9 +574,9 @@ namespace SelsaVan
                 // lock while it is drained.
                 Monitor.Enter(msg.lockObj, ref lockTaken);
 
-                // nCount() is evaluated again after every dequeue, so the loop processes only
-                // about half of the frames queued on entry; the rest wait for the next call.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                // nCount() is evaluated again after every dequeue, so the loop runs until every
+                // queued frame has been processed.
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
