@@ -995,9 +995,9 @@ namespace SelsaVan
             // cannot change the queue mid-loop.
             lock (msg.lockObj)
             {
-                // nCount() is re-evaluated after each dequeue while i increases, so the loop stops
-                // at about half of the frames queued at entry. The rest stay for the next call.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                // The count is taken once at entry, so every frame queued at that point is applied.
+                int nQueued = msg.queueRcvReq.nCount();
+                for (int i = 0; i < nQueued; i++)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
