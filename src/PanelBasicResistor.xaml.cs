@@ -272,7 +272,7 @@ namespace SelsaVan
                 System.Threading.Monitor.Enter(obj = this.msg.lockObj, ref lockTaken);
 				int i = 0;
 				// nCount() is evaluated again on every pass while frames are being removed.
-				while (i < this.msg.queueRcvReq.nCount())
+				while (this.msg.queueRcvReq.nCount() > 0)
 				{
 					FRAMEUSB fRAMEUSB = this.msg.queueRcvReq.DeToQueue();
 					this.CheckFrameUsb(fRAMEUSB);
