@@ -175,9 +175,9 @@ namespace SelsaVan
             // drained.
             lock (msg.lockObj)
             {
-                // nCount() is checked again on every pass, so the loop stops early as frames are
-                // taken out.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                // nCount() is read once before the loop, so every queued frame is taken out.
+                int nFrames = msg.queueRcvReq.nCount();
+                for (int i = 0; i < nFrames; i++)
                 {
                     FRAMEUSB frame = msg.queueRcvReq.DeToQueue();
                     CheckFrameUsb(frame);
