@@ -269,10 +269,10 @@ namespace SelsaVan
             // it is drained.
             lock (msg.lockObj)
             {
-                // nCount is evaluated again on each pass while DeToQueue removes items, so the
-                // loop stops once i reaches the shrinking count and frames can remain in the
-                // queue.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                // nCount is read once before the loop because DeToQueue removes items, so every
+                // frame queued at the start is drained.
+                int nFrames = msg.queueRcvReq.nCount();
+                for (int i = 0; i < nFrames; i++)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
