@@ -135,10 +135,10 @@ namespace SelsaVan
             // queue mid-loop.
             lock (msg.lockObj)
             {
-                // The count is re-read on each pass while items are dequeued, so the loop may stop
-                // before the queue is empty; frames left behind are handled on the next AddtoQueue
-                // call.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                // The count is read once before dequeuing, so every frame queued at entry is
+                // handled in this call.
+                int nFrames = msg.queueRcvReq.nCount();
+                for (int i = 0; i < nFrames; i++)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
