@@ -177,7 +177,7 @@ namespace SelsaVan
             // off it.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                for (int i = 0, n = msg.queueRcvReq.nCount(); i < n; i++)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
