@@ -182,6 +182,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS1.SelectedIndex < 0 || cbxDF1.SelectedIndex < 0)
+                return;
             // SelectedIndex is -1 when nothing is selected; cast to UInt16 that becomes 0xFFFF and
             // sets every bit of the word.
             data = (btS1.IsChecked == true ) ? (UInt16)0x8000 : (UInt16)0x0000;
@@ -198,6 +200,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS2.SelectedIndex < 0 || cbxDF2.SelectedIndex < 0)
+                return;
             data = (btS2.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS2.SelectedIndex);
             data |= (UInt16)(cbxDF2.SelectedIndex << 8);
@@ -209,6 +213,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS3.SelectedIndex < 0 || cbxDF3.SelectedIndex < 0)
+                return;
             data = (btS3.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS3.SelectedIndex);
             data |= (UInt16)(cbxDF3.SelectedIndex << 8);
@@ -220,6 +226,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS4.SelectedIndex < 0 || cbxDF4.SelectedIndex < 0)
+                return;
             data = (btS4.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS4.SelectedIndex);
             data |= (UInt16)(cbxDF4.SelectedIndex << 8);
@@ -231,6 +239,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS5.SelectedIndex < 0 || cbxDF5.SelectedIndex < 0)
+                return;
             data = (btS5.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS5.SelectedIndex);
             data |= (UInt16)(cbxDF5.SelectedIndex << 8);
@@ -242,6 +252,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS6.SelectedIndex < 0 || cbxDF6.SelectedIndex < 0)
+                return;
             data = (btS6.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS6.SelectedIndex);
             data |= (UInt16)(cbxDF6.SelectedIndex << 8);
@@ -253,6 +265,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS7.SelectedIndex < 0 || cbxDF7.SelectedIndex < 0)
+                return;
             data = (btS7.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS7.SelectedIndex);
             data |= (UInt16)(cbxDF7.SelectedIndex << 8);
@@ -264,6 +278,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS8.SelectedIndex < 0 || cbxDF8.SelectedIndex < 0)
+                return;
             data = (btS8.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS8.SelectedIndex);
             data |= (UInt16)(cbxDF8.SelectedIndex << 8);
@@ -275,6 +291,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS9.SelectedIndex < 0 || cbxDF9.SelectedIndex < 0)
+                return;
             data = (btS9.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS9.SelectedIndex);
             data |= (UInt16)(cbxDF9.SelectedIndex << 8);
@@ -286,6 +304,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS10.SelectedIndex < 0 || cbxDF10.SelectedIndex < 0)
+                return;
             data = (btS10.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS10.SelectedIndex);
             data |= (UInt16)(cbxDF10.SelectedIndex << 8);
@@ -297,6 +317,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS11.SelectedIndex < 0 || cbxDF11.SelectedIndex < 0)
+                return;
             data = (btS11.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS11.SelectedIndex);
             data |= (UInt16)(cbxDF11.SelectedIndex << 8);
@@ -308,6 +330,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS12.SelectedIndex < 0 || cbxDF12.SelectedIndex < 0)
+                return;
             data = (btS12.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS12.SelectedIndex);
             data |= (UInt16)(cbxDF12.SelectedIndex << 8);
@@ -319,6 +343,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS13.SelectedIndex < 0 || cbxDF13.SelectedIndex < 0)
+                return;
             data = (btS13.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS13.SelectedIndex);
             data |= (UInt16)(cbxDF13.SelectedIndex << 8);
@@ -330,6 +356,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS14.SelectedIndex < 0 || cbxDF14.SelectedIndex < 0)
+                return;
             data = (btS14.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS14.SelectedIndex);
             data |= (UInt16)(cbxDF14.SelectedIndex << 8);
@@ -341,6 +369,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS15.SelectedIndex < 0 || cbxDF15.SelectedIndex < 0)
+                return;
             data = (btS15.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS15.SelectedIndex);
             data |= (UInt16)(cbxDF15.SelectedIndex << 8);
@@ -352,6 +382,8 @@ namespace SelsaVan
             if (!Flag_FillCmb)
                 return;
             UInt16 data;
+            if (cbxS16.SelectedIndex < 0 || cbxDF16.SelectedIndex < 0)
+                return;
             data = (btS16.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS16.SelectedIndex);
             data |= (UInt16)(cbxDF16.SelectedIndex << 8);
@@ -414,13 +446,15 @@ namespace SelsaVan
              // are ignored here.
              if (frame.sd.ProtocolCtrl == 0) // Read SDO from USB
              {
+                 Boolean prevFill = Flag_FillCmb;
+                 Flag_FillCmb = false;
                  switch (idx)
                  {
                      case 0x2200:
                          // Unpacking mirrors Update_Input1: low byte to function, bits 8-11 to
                          // filter, bit 15 to the toggle. Setting these properties raises
-                         // SelectionChanged/Checked, which re-sends the value to the drive while
-                         // Flag_FillCmb is true.
+                         // SelectionChanged/Checked; writes are suppressed while Flag_FillCmb is
+                         // false during read-back.
                          cbxS1.SelectedIndex = msg.SWAP16(frame.sd.DataWord) & 0xFF;
                          // Only four filter bits are read back, although writes place the whole
                          // filter index from bit 8 upward. A value past the combo box's item count
@@ -642,6 +676,7 @@ namespace SelsaVan
                        
                      break;
                  }
+                 Flag_FillCmb = prevFill;
              }
 
          }
