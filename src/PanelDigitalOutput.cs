@@ -688,6 +688,7 @@ namespace SelsaVan
                 switch (idx)
                 { 
                     case 0x2210:
+                        ValueDigitalSetting[0] = msg.SWAP16(frame.sd.DataWord);
                         // The low byte is the function index and bit 15 is the invert flag.
                         // Setting SelectedIndex raises SelectionChanged, which writes the same
                         // word back to the drive.
@@ -695,52 +696,64 @@ namespace SelsaVan
                         btS1.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
                     case 0x2211:
+                        ValueDigitalSetting[1] = msg.SWAP16(frame.sd.DataWord);
                         cbxS2.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xFF);
                         btS2.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
                     case 0x2212:
+                        ValueDigitalSetting[2] = msg.SWAP16(frame.sd.DataWord);
                         cbxS3.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xFF);
                         btS3.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
                     case 0x2213:
+                        ValueDigitalSetting[3] = msg.SWAP16(frame.sd.DataWord);
                         cbxS4.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xFF);
                         btS4.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
                     case 0x2214:
+                        ValueDigitalSetting[4] = msg.SWAP16(frame.sd.DataWord);
                         cbxS5.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xFF);
                         btS5.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
                     case 0x2215:
+                        ValueDigitalSetting[5] = msg.SWAP16(frame.sd.DataWord);
                         cbxS6.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xFF);
                         btS6.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
                     case 0x2216:
+                        ValueDigitalSetting[6] = msg.SWAP16(frame.sd.DataWord);
                         cbxS7.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xFF);
                         btS7.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
                     case 0x2217:
+                        ValueDigitalSetting[7] = msg.SWAP16(frame.sd.DataWord);
                         cbxS8.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xFF);
                         btS8.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
                     // 0x220A-0x220E are the setting-word indexes that SetIndex uses for family 9.
                     // They drive the same five output rows as 0x2210-0x2214.
                     case 0x220A:
+                        ValueDigitalSetting[0] = msg.SWAP16(frame.sd.DataWord);
                         cbxS1.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xFF);
                         btS1.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
                     case 0x220B:
+                        ValueDigitalSetting[1] = msg.SWAP16(frame.sd.DataWord);
                         cbxS2.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xFF);
                         btS2.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
                     case 0x220C:
+                        ValueDigitalSetting[2] = msg.SWAP16(frame.sd.DataWord);
                         cbxS3.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xFF);
                         btS3.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
                     case 0x220D:
+                        ValueDigitalSetting[3] = msg.SWAP16(frame.sd.DataWord);
                         cbxS4.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xFF);
                         btS4.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
                     case 0x220E:
+                        ValueDigitalSetting[4] = msg.SWAP16(frame.sd.DataWord);
                         cbxS5.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xFF);
                         btS5.IsChecked = (((msg.SWAP16(frame.sd.DataWord) & 0x8000) == 0x8000));
                         break;
