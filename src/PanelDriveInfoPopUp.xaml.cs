@@ -230,13 +230,14 @@ namespace SelsaVan
                             txtDrvInfo.Text = GetNameFromSdo(frame, nLen);
 
                             bool bInverter = false;
-                            // The identity string must be at least 6 characters, or Substring
-                            // throws. Position 5 marks the series and position 3 the type letter.
-                            string s = txtDrvInfo.Text.Substring(5, 1);
-                            string s2 = txtDrvInfo.Text.Substring(3, 1);
+                            // A shorter identity string is padded with spaces to 6 characters.
+                            // Position 5 marks the series and position 3 the type letter.
+                            string strId = txtDrvInfo.Text.PadRight(6);
+                            string s = strId.Substring(5, 1);
+                            string s2 = strId.Substring(3, 1);
                             if ((s == "C") || (s == "P"))
                             {
-                                string s1 = txtDrvInfo.Text.Substring(3, 2);
+                                string s1 = strId.Substring(3, 2);
 
                                 // For 'C' and 'P' drives, the two characters at positions 3 and 4
                                 // choose the trace cycle. "50" and "75" give 8, the listed smaller
@@ -272,7 +273,7 @@ namespace SelsaVan
                             else
                             {
                                 traceWnd.nCycle = 8;
-                                s = txtDrvInfo.Text.Substring(0, 3);
+                                s = strId.Substring(0, 3);
                             }
 
                             // The sampling time is recalculated only after nCycle has been settled
@@ -381,7 +382,7 @@ namespace SelsaVan
             // dequeued concurrently.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
