@@ -468,7 +468,7 @@ namespace SelsaVan {
       // The lock is held while frames are dequeued, so the receive queue is not changed during the
       // loop.
       lock (msg.lockObj) {
-        for (int i = 0; i < msg.queueRcvReq.nCount(); i++) {
+        while (msg.queueRcvReq.nCount() > 0) {
           CheckFrameUsb(msg.queueRcvReq.DeToQueue());
         }
       }
