@@ -187,7 +187,7 @@ namespace SelsaVan
             // Received frames are drained under the protocol lock, so the receive queue is not
             // modified while it is being read.
             lock (msg.lockObj) {
-                for (i = 0; i < msg.queueRcvReq.nCount(); i++) {
+                for (i = msg.queueRcvReq.nCount(); i > 0; i--) {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
             }
