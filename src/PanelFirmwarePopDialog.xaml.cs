@@ -186,10 +186,9 @@ namespace SelsaVan
             try
             {
                 System.Threading.Monitor.Enter(lockObj, ref flag);
-                // The count is read again after every dequeue while i grows, so a single call may
-                // handle only about half of the waiting frames; the rest stay queued for the next
-                // call.
-                for (int i = 0; i < this.msg.queueRcvReq.nCount(); i++)
+                // The count is read again after every dequeue, so a single call handles every
+                // waiting frame.
+                while (this.msg.queueRcvReq.nCount() > 0)
                 {
                     this.CheckFrameUsb(this.msg.queueRcvReq.DeToQueue());
                 }
