@@ -310,8 +310,9 @@ namespace SelsaVan
                                 // Distance and Reg. Distance are parsed as signed and then cast,
                                 // which keeps the two's-complement bits. For example, "-1" is sent
                                 // as 0xFFFFFFFF. The other fields must be non-negative or Convert
-                                // throws. Only IOException is caught, so a format error ends the
-                                // restore with the buttons still disabled.
+                                // throws. A line whose value cannot be converted is skipped.
+                                try
+                                {
                                 if (txt[0] == "Index type") msg.WriteSdoWord(nIdxStart, 0x01, Convert.ToUInt16(txt[1]));
                                 else if (txt[0] == "Distance") msg.WriteSdoDWord(nIdxStart, 0x02, (UInt32)Convert.ToInt32(txt[1]));
                                 else if (txt[0] == "Velocity") msg.WriteSdoDWord(nIdxStart, 0x03,Convert.ToUInt32(txt[1]));
@@ -323,6 +324,10 @@ namespace SelsaVan
                                 else if (txt[0] == "Dwell Time") msg.WriteSdoWord(nIdxStart, 0x09,Convert.ToUInt16(txt[1]));
                                 else if (txt[0] == "Next Index") msg.WriteSdoWord(nIdxStart, 0x0A,Convert.ToUInt16(txt[1]));
                                 else if (txt[0] == "Action") msg.WriteSdoWord(nIdxStart, 0x0B,Convert.ToUInt16(txt[1]));
+                                }
+                                catch (FormatException) { }
+                                catch (OverflowException) { }
+                                catch (IndexOutOfRangeException) { }
                                 // 200000 ticks of 100 ns each is a 20 ms pause after each field
                                 // line. This spaces the SDO writes so they are not sent back to
                                 // back.
@@ -383,6 +388,9 @@ namespace SelsaVan
                             if (null != txt[0])
                             {
                                 pgbSaveReadFile.Value += 1;
+                                // A line whose value cannot be converted is skipped.
+                                try
+                                {
                                 if (txt[0] == "Index type") IndexDataOffline[LBiIndexVector, LBiObjectVector].Type = Convert.ToInt16(txt[1]);
                                 else if (txt[0] == "Distance") IndexDataOffline[LBiIndexVector, LBiObjectVector].Distance = txt[1];
                                 else if (txt[0] == "Velocity") IndexDataOffline[LBiIndexVector, LBiObjectVector].Velocity = txt[1];
@@ -398,6 +406,10 @@ namespace SelsaVan
                                     IndexDataOffline[LBiIndexVector, LBiObjectVector].Action = Convert.ToInt16(txt[1]);
                                     LBiObjectVector += 1;
                                 }
+                                }
+                                catch (FormatException) { }
+                                catch (OverflowException) { }
+                                catch (IndexOutOfRangeException) { }
                                  
                                 // After eight objects the grid moves to the next row. After eight
                                 // rows it wraps to row 0, so a file with more than 64 blocks
