@@ -360,7 +360,7 @@ namespace SelsaVan
             // change the queue mid-loop.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     this.CheckFrameUsb(msg.queueRcvReq.DeToQueue());
 
