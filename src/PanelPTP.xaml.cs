@@ -277,7 +277,10 @@ namespace SelsaVan
             else
                 dwell_cnt = 0;
 
-            SetMotion();
+            lock (sync)
+            {
+                SetMotion();
+            }
         }
 
         /*----------------------------------------------*/
@@ -450,8 +453,11 @@ namespace SelsaVan
         /*----------------------------------------------*/
         private void btServoOff_Click(object sender, RoutedEventArgs e)
         {
-            isInPos1 = true;
-            isInPos2 = true;
+            lock (sync)
+            {
+                isInPos1 = true;
+                isInPos2 = true;
+            }
 
             msg.WriteSdoWord(0x211F, 0x00, 0x0000);   // Servo Free (safe off)
 
@@ -500,10 +506,13 @@ namespace SelsaVan
         /*----------------------------------------------*/
         private void btStop_Click(object sender, RoutedEventArgs e)
         {
-            bStartMotion = false;
+            lock (sync)
+            {
+                bStartMotion = false;
 
-            isInPos1 = true;
-            isInPos2 = true;
+                isInPos1 = true;
+                isInPos2 = true;
+            }
 
             // 0x1008 is written, then 0x1000 is written back, so bit 3 is raised and then cleared
             // while 0x1000 stays set. bStartMotion is cleared first, so the shuttle does not start
