@@ -388,11 +388,10 @@ namespace SelsaVan
 
         public void UpdateChartData()
         {
-            // The receive queue is drained under the protocol lock. The count is re-evaluated on
-            // every iteration while items are removed.
+            // The receive queue is drained under the protocol lock until it is empty.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
             }
         }
@@ -428,8 +427,8 @@ namespace SelsaVan
             ReadParameters();
             // Manual commutation mode is requested on entry. All controls stay disabled until the
             // technician confirms the warning in chkApplyChange_Checked.
-            msg.WriteSdoWord(0x4009, 0x00, 0x07DC); //Enter manual commutation mode
             chkApplyChange.IsChecked = false;
+            msg.WriteSdoWord(0x4009, 0x00, 0x07DC); //Enter manual commutation mode
             gbxParameter1.IsEnabled = false;
             gbxParameter2.IsEnabled = false;
             gridControl.IsEnabled = false;
