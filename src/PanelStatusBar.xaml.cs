@@ -483,7 +483,7 @@ namespace SelsaVan
             // are not dequeued twice.
             lock (msg.lockObj)
             {
-                for (i = 0; i < msg.queueRcvReq.nCount(); i++)
+                for (i = msg.queueRcvReq.nCount(); i > 0; i--)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
