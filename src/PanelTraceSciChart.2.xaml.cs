@@ -513,13 +513,13 @@ namespace SelsaVan
                             // through the loop also takes up to two further samples. nXStart is 0,
                             // so num equals j and the bound is nFramesToAdd, which is 2. The
                             // "Count > num" test holds as soon as the series has at least 1 or 2
-                            // points, so in practice both extra samples are dequeued.
+                            // points, so both extra samples are dequeued while the queue holds them.
                             if (((IDataSeries<double, double>)this._dataSeriesFFT[nChn]).Count > this.NUMBUFFERFFT)
                             {
                                 for (uint j = nXStart; j < nFramesToAdd; j++)
                                 {
                                     uint num = j + nXStart;
-                                    if (((IDataSeries<double, double>)this._dataSeries[nChn]).Count > num)
+                                    if (((IDataSeries<double, double>)this._dataSeries[nChn]).Count > num && this.dataLog.Count > 0)
                                     {
                                         // This second Dequeue follows the same index and x rules
                                         // as the first one above: the array slot, the FFT append
@@ -596,7 +596,7 @@ namespace SelsaVan
                                 for (uint j = nXStart; j < nFramesToAdd; j++)
                                 {
                                     uint num = j + nXStart;
-                                    if (this._dataSeries[nChn].Count > num)
+                                    if (this._dataSeries[nChn].Count > num && this.dataLog.Count > 0)
                                     {
                                         num3 = this.dataLog.Dequeue();
 
@@ -665,7 +665,7 @@ namespace SelsaVan
                                 for (uint j = nXStart; j < nFramesToAdd; j++)
                                 {
                                     uint num = j + nXStart;
-                                    if (this._dataSeries[nChn].Count > num)
+                                    if (this._dataSeries[nChn].Count > num && this.dataLog.Count > 0)
                                     {
                                         num3 = this.dataLog.Dequeue();
 
@@ -736,7 +736,7 @@ namespace SelsaVan
                                 for (uint j = nXStart; j < nFramesToAdd; j++)
                                 {
                                     uint num = j + nXStart;
-                                    if (this._dataSeries[nChn].Count > num)
+                                    if (this._dataSeries[nChn].Count > num && this.dataLog.Count > 0)
                                     {
                                         num3 = this.dataLog.Dequeue();
 
@@ -920,6 +920,7 @@ namespace SelsaVan
                     _line += this.Plot[i].ChartTitle + ";" ;
             }
             this.dataFile.Enqueue(_line);
+            if (!this.bIsCfgChConfigured.Contains(true)) return;
 
             int j;
             // This loop has no bound of its own. It ends only through the return below, when any
