@@ -229,9 +229,14 @@ namespace SelsaVan
 
             tx.trigger.TriggerEdge = Convert.ToByte(cbxTriggerEdge.SelectedIndex);
 
-            // Convert.ToByte throws on text outside 0–255 and on text that is not a number.
-            // Nothing in this method catches that.
-            tx.trigger.TriggerPosition = Convert.ToByte(txtSetPositionTrigger.tb.Text);
+            // Text outside 0–255, or text that is not a number, is reported and no command is sent.
+            byte triggerPosition;
+            if (!byte.TryParse(txtSetPositionTrigger.tb.Text, out triggerPosition))
+            {
+                System.Windows.MessageBox.Show("Trigger position must be a number from 0 to 255.");
+                return;
+            }
+            tx.trigger.TriggerPosition = triggerPosition;
 
             tx.trigger.TriggerLevel = Convert.ToSingle(txTriggerLevel.tb.Text, CultureInfo.InvariantCulture);
 
