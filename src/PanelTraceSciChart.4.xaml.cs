@@ -714,9 +714,15 @@ namespace SelsaVan
                         }
                         // Sample period is the X step between the first two points of channel slot
                         // 0. A file whose first configured channel is not CH1 leaves slot 0 empty,
-                        // and a file with fewer than two samples has no second point, so this read
-                        // fails. FreqFFTRes is 1 / (period * count); for example 0.00025 s and
-                        // 1024 points give about 3.906.
+                        // and a file with fewer than two samples has no second point, so the load
+                        // ends there without a period. FreqFFTRes is 1 / (period * count); for
+                        // example 0.00025 s and 1024 points give about 3.906.
+                        if (_dataSeries[0].Count < 2)
+                        {
+                            tr.Close();
+                            RefreshStopPlot(true);
+                            return;
+                        }
                         baseTime = _dataSeries[0].XValues[1] - _dataSeries[0].XValues[0];
                         FreqFFTRes = 1 / baseTime / _dataSeries[0].Count;
                         // A point count of exactly 256, 512 or 1024 is read as an FFT capture; any
@@ -739,10 +745,9 @@ namespace SelsaVan
                             else
                             {
                                 // FFT list entries from index 3 onward are 1 ms, 2 ms, and so on.
-                                // So a 1 ms period gives (int)(0.001/0.001)+2 = 3. Truncation can
-                                // land one index low when the division comes out just under a
-                                // whole number.
-                                cbxSamplingTime.SelectedIndex = (int)(baseTime / 0.001) + 2;
+                                // So a 1 ms period gives (int)(0.001/0.001)+2 = 3. The division is
+                                // rounded so a result just under a whole number still maps to it.
+                                cbxSamplingTime.SelectedIndex = (int)Math.Round(baseTime / 0.001) + 2;
                             }
                         }
                         else
@@ -750,7 +755,7 @@ namespace SelsaVan
                             cbxSelectTrigCont.SelectedIndex = 0;
                             // Continuous list entries start at 5 ms, so a 20 ms period gives 20-5
                             // = 15. A period under 5 ms gives a negative index.
-                            cbxSamplingTime.SelectedIndex = (int)(baseTime / 0.001) - 5;
+                            cbxSamplingTime.SelectedIndex = (int)Math.Round(baseTime / 0.001) - 5;
                         }
                         tr.Close();
                         RefreshStopPlot(true);
@@ -758,6 +763,10 @@ namespace SelsaVan
                     
                 }
                 catch (IOException ex)
+                {
+                    System.Windows.MessageBox.Show(ex.ToString());
+                }
+                catch (FormatException ex)
                 {
                     System.Windows.MessageBox.Show(ex.ToString());
                 }
