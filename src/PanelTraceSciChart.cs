@@ -221,7 +221,7 @@ namespace SelsaVan
             {
                 if (msg.queueSendReq.nCount() > 0) return msg.queueSendReq.DeToQueue();
             }
-            return temp.Value;
+            return temp.GetValueOrDefault();
         }
 
         public void AddtoQueue(FRAMEUSB fr)
