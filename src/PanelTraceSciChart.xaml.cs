@@ -607,12 +607,11 @@ namespace SelsaVan
             // no default handling like the other settings.
             cbConfigSelect.SelectedIndex = modifyRegistry.ReadInt32("cbxConfigSelection");
 
-            // The plots shown and hidden here follow the fixed defaults of channels 1 and 2 shown
-            // and 3 and 4 hidden.
-            ShowPlot(0);
-            ShowPlot(1);
-            HidePlot(2);
-            HidePlot(3);
+            // The plots shown and hidden here follow the check boxes restored above.
+            if (ckShow1.IsChecked == true) ShowPlot(0); else HidePlot(0);
+            if (ckShow2.IsChecked == true) ShowPlot(1); else HidePlot(1);
+            if (ckShow3.IsChecked == true) ShowPlot(2); else HidePlot(2);
+            if (ckShow4.IsChecked == true) ShowPlot(3); else HidePlot(3);
         }
     }
 }
