@@ -353,7 +353,7 @@ namespace SelsaVan
             try
             {
                 System.Threading.Monitor.Enter(ProtObject = msg.lockObj, ref lockTaken);
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
