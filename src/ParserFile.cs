@@ -22,8 +22,8 @@ namespace SelsaVan
         private List<string> DeviceNames = new List<string>(); // Store all names of each device 
 
         /// <summary>
-        /// Holds the devices of the last matching file only; each later match replaces it, while
-        /// DeviceNames keeps growing across files.
+        /// Holds the devices of the last matching file only; each later match replaces it, and
+        /// DeviceNames is rebuilt to match.
         /// </summary>
         private XmlNodeList listDevices; //Save all Slave Devices listed in xml file
         private Int32 NumDevices;
@@ -107,6 +107,7 @@ namespace SelsaVan
                                         if (node.InnerText.StartsWith("LS Ellavo") || node.InnerText.StartsWith("Seldelio"))
                                         {
                                             listDevices = doc.SelectNodes("//EtherCATInfo/Descriptions/Devices/Device");
+                                            DeviceNames.Clear();
 
                                             NumDevices = listDevices.Count;
 
@@ -135,6 +136,7 @@ namespace SelsaVan
                                         if (node.InnerText.StartsWith("LS Ellavo") || node.InnerText.StartsWith("Seldelio"))
                                         {
                                             listDevices = doc.SelectNodes("//EtherCATInfo/Descriptions/Devices/Device");
+                                            DeviceNames.Clear();
 
                                             NumDevices = listDevices.Count;
 
@@ -164,6 +166,7 @@ namespace SelsaVan
                                 if (node.InnerText.StartsWith("LS Ellavo") || node.InnerText.StartsWith("Seldelio"))
                                 {
                                     listDevices = doc.SelectNodes("//EtherCATInfo/Descriptions/Devices/Device");
+                                    DeviceNames.Clear();
 
                                     NumDevices = listDevices.Count;
 
