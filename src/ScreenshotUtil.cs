@@ -30,7 +30,7 @@ namespace SelsaVan
 			bmpCopied.Render(element);
 			using (FileStream stream = new FileStream(filename, FileMode.Create))
 			{
-				BmpBitmapEncoder pngEncoder = new BmpBitmapEncoder();
+				PngBitmapEncoder pngEncoder = new PngBitmapEncoder();
 				pngEncoder.Frames.Add(BitmapFrame.Create(bmpCopied));
 				pngEncoder.Save(stream);
 			}
