@@ -219,7 +219,7 @@ namespace SelsaVan
         private void MyMarshalToForm(string textToDisplay)
         {
             // Log lines can come from the USB callback thread, hence the lock. The readers below
-            // do not take it.
+            // take it too.
             lock (lockObj)
             {
                 lstMessage.Enqueue(textToDisplay);
@@ -260,17 +260,26 @@ namespace SelsaVan
 
         public string GetMessageDebug()
         {
-            if (lstMessage.Count > 0) return lstMessage.Dequeue();
-            else return "";
+            lock (lockObj)
+            {
+                if (lstMessage.Count > 0) return lstMessage.Dequeue();
+                else return "";
+            }
         }
         public int nMsgDebug()
         {
-            return lstMessage.Count;
+            lock (lockObj)
+            {
+                return lstMessage.Count;
+            }
         }
 
         public void ResetMsgDebug()
         {
-            if (lstMessage.Count > 0) lstMessage.Clear();
+            lock (lockObj)
+            {
+                if (lstMessage.Count > 0) lstMessage.Clear();
+            }
         }
 
         public void CleanQueues()
