@@ -188,7 +188,7 @@ namespace SelsaVan
             // the three words at 0x2122, 0x2121 and 0x211F.
             if (msg.queueSendReq.nCount() < 1)
             {
-                msg.ReadSdoWord(vectData[0].Index, vectData[0].SubIdx);
+                msg.ReadSdoDWord(vectData[0].Index, vectData[0].SubIdx);
                 msg.ReadSdoByte(vectData[1].Index, vectData[1].SubIdx);
                 msg.ReadSdoWord(vectData[3].Index, vectData[3].SubIdx);
                 msg.ReadSdoWord(vectData[4].Index, vectData[4].SubIdx);
@@ -697,7 +697,7 @@ namespace SelsaVan
         /// <summary>
         /// Turns a signed method number into a combo position, the inverse of the mapping in
         /// cbxS1_SelectionChanged. For example, 35 gives 14 and -1 gives 15. Values not in the list
-        /// give 20.
+        /// give 255.
         /// </summary>
         int GetHomingMethod(sbyte val)
         {
@@ -722,8 +722,8 @@ namespace SelsaVan
             else if (val == -4) return 18;
             else if (val == -5) return 19;
             else if (val == -6) return 20;
-            // Any value not listed lands on position 20, which is Method -6.
-            return 20;
+            // Any value not listed returns 255, which the caller skips.
+            return 255;
         }
 
         void ServoOff()
@@ -919,10 +919,10 @@ namespace SelsaVan
             // change the receive queue meanwhile.
             lock (msg.lockObj)
             {
-                // The loop bound calls nCount() again on every pass while DeToQueue shrinks the
-                // queue. With 4 frames queued, passes run at i=0 (count 4), i=1 (count 3) and i=2
-                // (count 2), then stop when i=2 meets count 2, leaving 2 frames in the queue.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                // The frame count is taken once before draining, since DeToQueue shrinks the
+                // queue on every pass.
+                int nFrames = msg.queueRcvReq.nCount();
+                for (int i = 0; i < nFrames; i++)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

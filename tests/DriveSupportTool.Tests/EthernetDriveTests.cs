@@ -43,8 +43,8 @@ namespace DriveSupportTool.Tests
             return hw.GetFrameFromQueueToRcv();
         }
 
-        // Reads are sent as the panels send them, whatever the object's width (PanelManual reads the word 0x2600 as a
-        // dword, panelHoming the dword 0x6064 as a word), and decoded as the panels decode them.
+        // Reads may ask for another width than the object's (PanelManual reads the word 0x2600 as a dword); the reply
+        // carries the object's own width and is decoded as the panels decode it.
         [Fact]
         public unsafe void ParameterWrittenIsReadBack()
         {
