@@ -294,9 +294,10 @@ namespace SelsaVan
 
             lock (msg.lockObj)
             {
-                // nCount() is evaluated again on each pass while DeToQueue shrinks the queue. That
-                // can leave frames behind for a later call.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                // nCount() is read once before the loop while DeToQueue shrinks the queue, so
+                // every frame queued at this point is handled.
+                var nFrames = msg.queueRcvReq.nCount();
+                for (int i = 0; i < nFrames; i++)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
