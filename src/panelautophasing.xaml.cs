@@ -178,7 +178,7 @@ namespace SelsaVan
         {
             lock (tmrRead)
             {
-                if (Step1.IsEnabled || Step3.IsEnabled)
+                if (Step1.IsEnabled || Step2.IsEnabled || Step3.IsEnabled)
                 {
                     msg.ReadSdoDWord(vectData[4].Index, vectData[4].SubIdx);
                 }
@@ -267,8 +267,9 @@ namespace SelsaVan
             ushort NBytes = msg.SWAP16(frame.sd.NumberofBytes);
 
             // Axis-specific indices carry an offset for family 4 drives. Masking it off lets one
-            // switch handle every axis.
-            Idx &= (ushort)(~IdxOffset);
+            // switch handle every axis. 0x280C is matched by subtraction, since adding the offset
+            // carries into its bits.
+            Idx = ((ushort)(Idx - IdxOffset) == 0x280C) ? (ushort)0x280C : (ushort)(Idx & ~IdxOffset);
 
             if(frame.sd.ProtocolCtrl == 0)
             {
@@ -501,6 +502,8 @@ namespace SelsaVan
 
         public bool isObjectListed(ushort index)
         {
+            if ((ushort)(index - IdxOffset) == 0x280C)
+                return true;
             index &= (ushort)(~IdxOffset);
             for (int i = 0; i < vectData.Length; i++)
             {
@@ -941,6 +944,8 @@ namespace SelsaVan
                     }
                 }
 
+
+                bHallSwap = false;
 
                 // Each case is the expected six-step order for a sequence that starts in the given
                 // state, following the cycle 5,4,6,2,3,1. Any mismatch means the order runs the
@@ -1388,9 +1393,9 @@ namespace SelsaVan
                     str += (char)frame.sd.Data[i];
             }
 
-            // Keeps only the first four characters. A reply with fewer than four printable
-            // characters makes Substring throw.
-            str = str.Substring(0, 4);
+            // Keeps at most the first four characters.
+            if (str.Length > 4)
+                str = str.Substring(0, 4);
 
             return str;
         }
