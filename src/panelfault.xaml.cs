@@ -23,6 +23,7 @@ namespace SelsaVan
         /// reloads it from each 0x2014 reply.
         /// </summary>
         ushort WarnMask = 0;
+        private bool bLoadingStop = false;
         BaseProtocol msg = new BaseProtocol();
         private ushort nDrvFamily = 0;
         /// <summary>
@@ -274,14 +275,14 @@ namespace SelsaVan
         {
             // Without this guard, the SelectedIndex set in the constructor would send a write
             // before the panel is shown.
-            if (!LowByte.IsLoaded) return;
+            if (!LowByte.IsLoaded || bLoadingStop) return;
             // Both boxes are written together on any change. The drive always gets the complete
             // word, never a single half.
             msg.WriteSdoWord(0x2006, 0x00, GetValueFromSelection((ushort)HiByte.SelectedIndex, (ushort)LowByte.SelectedIndex));
         }
         private void HiByte_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (!HiByte.IsLoaded) return;
+            if (!HiByte.IsLoaded || bLoadingStop) return;
             msg.WriteSdoWord(0x2006, 0x00, GetValueFromSelection((ushort)HiByte.SelectedIndex, (ushort)LowByte.SelectedIndex));
         }
 
@@ -524,8 +525,16 @@ namespace SelsaVan
                     case 0x2006:
                         // Reverses GetValueFromSelection. Each nibble becomes the index of its
                         // combo box, which has entries 0 to 3.
-                        HiByte.SelectedIndex = msg.SWAP16(frame.sd.DataWord) >> 4;
-                        LowByte.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xF);
+                        bLoadingStop = true;
+                        try
+                        {
+                            HiByte.SelectedIndex = msg.SWAP16(frame.sd.DataWord) >> 4;
+                            LowByte.SelectedIndex = (msg.SWAP16(frame.sd.DataWord) & 0xF);
+                        }
+                        finally
+                        {
+                            bLoadingStop = false;
+                        }
                         break;
                     case 0x2007:
                         txtMainPowerTime.tb.Text = Convert.ToString(msg.SWAP16(frame.sd.DataWord));
@@ -590,7 +599,7 @@ namespace SelsaVan
             // Holds the shared lock while draining, so the queue is not changed during the loop.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
