@@ -129,29 +129,29 @@ namespace SelsaVan
                 // Slot 1 reads sub-index 2 of the record-number object as a four-byte value, the
                 // same object and sub-index WriteSinglePosMove uses for the distance.
                 vectDataParam[1 + nCntGrp] = new _OBJECT_TUNINNG_();
-                vectDataParam[1 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonRecordNo);
+                vectDataParam[1 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonRecordNo + Index);
                 vectDataParam[1 + nCntGrp].SubIdx = 2;
                 vectDataParam[1 + nCntGrp].Lenght = 4;
 
                 vectDataParam[2 + nCntGrp] = new _OBJECT_TUNINNG_();
-                vectDataParam[2 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonPositioningVel);
+                vectDataParam[2 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonPositioningVel + Index);
                 vectDataParam[2 + nCntGrp].SubIdx = 0;
                 vectDataParam[2 + nCntGrp].Lenght = 4;
 
                 vectDataParam[3 + nCntGrp] = new _OBJECT_TUNINNG_();
-                vectDataParam[3 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonPositioningAcceleration);
+                vectDataParam[3 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonPositioningAcceleration + Index);
                 vectDataParam[3 + nCntGrp].SubIdx = 0;
                 vectDataParam[3 + nCntGrp].Lenght = 4;
 
 
                 vectDataParam[4 + nCntGrp] = new _OBJECT_TUNINNG_();
-                vectDataParam[4 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonPositioningDeceleration);
+                vectDataParam[4 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonPositioningDeceleration + Index);
                 vectDataParam[4 + nCntGrp].SubIdx = 0;
                 vectDataParam[4 + nCntGrp].Lenght = 4;
 
 
                 vectDataParam[5 + nCntGrp] = new _OBJECT_TUNINNG_();
-                vectDataParam[5 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonRegVelVal);
+                vectDataParam[5 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonRegVelVal + Index);
                 vectDataParam[5 + nCntGrp].SubIdx = 0;
                 vectDataParam[5 + nCntGrp].Lenght = 4;
 
@@ -165,25 +165,25 @@ namespace SelsaVan
 
 
                 vectDataParam[7 + nCntGrp] = new _OBJECT_TUNINNG_();
-                vectDataParam[7 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonRegDistVal);
+                vectDataParam[7 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonRegDistVal + Index);
                 vectDataParam[7 + nCntGrp].SubIdx = 0;
                 vectDataParam[7 + nCntGrp].Lenght = 4;
 
 
                 vectDataParam[8 + nCntGrp] = new _OBJECT_TUNINNG_();
-                vectDataParam[8 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonDwellTime);
+                vectDataParam[8 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonDwellTime + Index);
                 vectDataParam[8 + nCntGrp].SubIdx = 0;
                 vectDataParam[8 + nCntGrp].Lenght = 2;
 
 
                 vectDataParam[9 + nCntGrp] = new _OBJECT_TUNINNG_();
-                vectDataParam[9 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonNextRecNo);
+                vectDataParam[9 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonNextRecNo + Index);
                 vectDataParam[9 + nCntGrp].SubIdx = 0;
                 vectDataParam[9 + nCntGrp].Lenght = 2;
 
 
                 vectDataParam[10 + nCntGrp] = new _OBJECT_TUNINNG_();
-                vectDataParam[10 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonActionAutochange);
+                vectDataParam[10 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonActionAutochange + Index);
                 vectDataParam[10 + nCntGrp].SubIdx = 0;
                 vectDataParam[10 + nCntGrp].Lenght = 2;
 
@@ -201,13 +201,13 @@ namespace SelsaVan
 
 
                 vectDataParam[13 + nCntGrp] = new _OBJECT_TUNINNG_();
-                vectDataParam[13 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonNextRecNo);
+                vectDataParam[13 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonNextRecNo + Index);
                 vectDataParam[13 + nCntGrp].SubIdx = 0;
                 vectDataParam[13 + nCntGrp].Lenght = 2;
 
 
                 vectDataParam[14 + nCntGrp] = new _OBJECT_TUNINNG_();
-                vectDataParam[14 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonActionAutochange);
+                vectDataParam[14 + nCntGrp].Index = (ushort)(IDX_INDEX_INPUT_OFF + indexpostion.POSButtonActionAutochange + Index);
                 vectDataParam[14 + nCntGrp].SubIdx = 0;
                 vectDataParam[14 + nCntGrp].Lenght = 2;
 
@@ -727,6 +727,8 @@ namespace SelsaVan
 
                 // Every box is disabled first, and only the fields used by the record's type are
                 // enabled again by the switch.
+                if (i == 0)
+                {
                 IndexControlItemChange(txtDistance0, false);
                 IndexControlItemChange(txtVelocity0, false);
                 IndexControlItemChange(txtAcceleration0, false);
@@ -802,6 +804,7 @@ namespace SelsaVan
 
                         break;
 
+                }
                 }
 
                 // Next-record values outside 0 to 127 fall back to entry 0.
