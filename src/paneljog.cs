@@ -218,25 +218,25 @@ namespace SelsaVan
         }
         private void trackSpeed1Bar_PreviewMouseUp(object sender, MouseButtonEventArgs e)
         {
-            // A negative speed is cast to ushort, so the two's-complement bit pattern goes out.
+            // A negative speed is cast to short and then to ushort, so the two's-complement bit pattern goes out.
             // For example, -500 is sent as 65036, and the drive reads it back as a signed 16-bit
             // value.
-            msg.WriteSdoWord(0x2304, 0, (ushort)trackSpeed1Bar.Value);
+            msg.WriteSdoWord(0x2304, 0, (ushort)(short)trackSpeed1Bar.Value);
             txtJog1.tb.Text = Convert.ToString(trackSpeed1Bar.Value);
         }
         private void trackSpeed2Bar_PreviewMouseUp(object sender, MouseButtonEventArgs e)
         {
-            msg.WriteSdoWord(0x2305, 0, (ushort)trackSpeed2Bar.Value);
+            msg.WriteSdoWord(0x2305, 0, (ushort)(short)trackSpeed2Bar.Value);
             txtJog2.tb.Text = Convert.ToString(trackSpeed2Bar.Value);
         }
         private void trackSpeed3Bar_PreviewMouseUp(object sender, MouseButtonEventArgs e)
         {
-            msg.WriteSdoWord(0x2306, 0, (ushort)trackSpeed3Bar.Value);
+            msg.WriteSdoWord(0x2306, 0, (ushort)(short)trackSpeed3Bar.Value);
             txtJog3.tb.Text = Convert.ToString(trackSpeed3Bar.Value);
         }
         private void trackSpeed4Bar_PreviewMouseUp(object sender, MouseButtonEventArgs e)
         {
-            msg.WriteSdoWord(0x2307, 0, (ushort)trackSpeed4Bar.Value);
+            msg.WriteSdoWord(0x2307, 0, (ushort)(short)trackSpeed4Bar.Value);
             txtJog4.tb.Text = Convert.ToString(trackSpeed4Bar.Value);
         }
 
