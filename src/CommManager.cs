@@ -295,10 +295,9 @@ namespace SelsaVan
                         // Check la quantita dei debug
                         if (hw.nMsgDebug() > 0)
                         {
-                            // hw.nMsgDebug() is read again on every pass while GetMessageDebug
-                            // removes messages, so j stops partway and some messages wait for the
-                            // next tick.
-                            for (j = 0; j < hw.nMsgDebug(); j++)
+                            // The count is taken once, so every waiting message is shown this
+                            // tick although GetMessageDebug removes them one by one.
+                            for (j = hw.nMsgDebug(); j > 0; j--)
                             {
                                 ((PanelComDiag)pPanel[17]).UpdateList(hw.GetMessageDebug());
 

@@ -2347,7 +2347,7 @@ namespace SelsaVan
             int nItems=0;
             lock (lockObj)
             {
-                for (nItems = 0; nItems < msg.queueRcvReq.nCount(); nItems++)
+                for (nItems = msg.queueRcvReq.nCount(); nItems > 0; nItems--)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

@@ -720,11 +720,10 @@ namespace SelsaVan
          public void UpdateChartData()
         {
             // The queue is drained under the protocol lock so the receive path cannot enqueue or
-            // dequeue concurrently. The count is re-evaluated each pass while items are removed,
-            // so a loop can end before the queue is empty; later calls pick up the rest.
+            // dequeue concurrently. The loop runs until the queue is empty.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     FRAMEUSB frm = msg.queueRcvReq.DeToQueue();
                     CheckFrameUsb(frm);

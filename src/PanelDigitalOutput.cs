@@ -939,7 +939,7 @@ namespace SelsaVan
         {
             lock (msg.lockObj)
             {
-                for (int idx = 0; idx < msg.queueRcvReq.nCount(); idx++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

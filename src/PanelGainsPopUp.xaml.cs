@@ -368,8 +368,7 @@ namespace SelsaVan
             try
             {
                 Monitor.Enter(msg.lockObj, ref lockTaken);
-                // The count is read again on every pass while items are being dequeued.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
 

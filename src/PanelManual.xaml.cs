@@ -418,10 +418,8 @@ namespace SelsaVan
             lock (msg.lockObj)
             {
                 // parse receive queue
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
-                    // The loop bound is read again after each dequeue, so frames are taken while i
-                    // stays below the shrinking count.
                     FRAMEUSB frame = msg.queueRcvReq.DeToQueue();
 
                     // looking for data in table

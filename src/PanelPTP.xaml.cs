@@ -817,11 +817,11 @@ namespace SelsaVan
         {
             int i;
             // Holds the protocol lock while draining, so the receive queue is not changed by
-            // another thread during the loop. The count is read again on every pass, so frames
-            // taken off shorten the loop.
+            // another thread during the loop. The count is taken once, so every frame queued at
+            // entry is handled.
             lock (msg.lockObj)  // For multithread issue
             {
-                for (i = 0; i < msg.queueRcvReq.nCount(); i++)
+                for (i = msg.queueRcvReq.nCount(); i > 0; i--)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

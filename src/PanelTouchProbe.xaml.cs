@@ -532,9 +532,7 @@ namespace SelsaVan
             // lockObj is held so that the receive queue is not changed while it is drained.
             lock (msg.lockObj)
             {
-                // The count is read again on every loop while items are removed, so roughly half
-                // of the queued frames are handled per call and the rest wait for the next call.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     FRAMEUSB frame = (FRAMEUSB)msg.queueRcvReq.DeToQueue();
                     CheckFrameUsb(frame);

@@ -238,7 +238,7 @@ namespace SelsaVan
             int i;
             lock (lockObj)
             {
-                for (i = 0; i < msg.queueRcvReq.nCount(); i++)
+                for (i = msg.queueRcvReq.nCount(); i > 0; i--)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

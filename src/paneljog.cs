@@ -558,13 +558,10 @@ namespace SelsaVan
         private void UpdateChartData()
         {
             // Holding the lock keeps other threads from changing the receive queue while it is
-            // drained. The loop bound is read again on every pass while items are being removed.
+            // drained.
             lock (msg.lockObj)
             {
-                // Because the count is read again after each DeToQueue, this loop handles only
-                // about half of the pending frames per call. The rest stay queued until the next
-                // AddtoQueue.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

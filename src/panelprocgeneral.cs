@@ -233,14 +233,13 @@ namespace SelsaVan
         }
 
         /// <summary>
-        /// Processes under msg.lockObj; the loop bound is re-evaluated as frames are removed, so
-        /// with four queued frames only two are handled per call.
+        /// Processes every queued frame under msg.lockObj.
         /// </summary>
         public void UpdateChartData()
         {
             lock (msg.lockObj)
             {
-                for (int k = 0; k < msg.queueRcvReq.nCount(); k++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
