@@ -259,7 +259,7 @@ namespace SelsaVan
                    return queueSendReq.DeToQueue();
             }
      
-            return out_fm.Value;
+            return out_fm.GetValueOrDefault();
         }
 
         public int GetNumberSendFrame()

@@ -319,10 +319,9 @@ namespace SelsaVan
             FRAMEUSB? fr = null;
             lock (lockObj)
             {
-                // With an empty queue, reading fr.Value throws InvalidOperationException rather
-                // than returning a default frame. Check nCountRcvQueue first.
+                // With an empty queue an empty frame is returned.
                 if (rcvData.nCount() > 0) return (rcvData.DeToQueue());
-                return (fr.Value);
+                return (fr.GetValueOrDefault());
             }
         }
 

@@ -2324,7 +2324,7 @@ namespace SelsaVan
                     return msg.queueSendReq.DeToQueue();
             }
             FRAMEUSB? frame = null;
-            return frame.Value;
+            return frame.GetValueOrDefault();
         }
         
         public int nCntSendFrame()

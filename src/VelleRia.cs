@@ -250,11 +250,10 @@ namespace SelsaVan
         {
             lock(lockObj1)
             {
-                // Null cast to the struct type throws InvalidOperationException when the receive
-                // queue is empty, so callers should check nCountRcvQueue first.
+                // An empty receive queue gives an empty frame.
                 FRAMEUSB? frameData = null;
                 if (rcvData.nCount() > 0) return rcvData.DeToQueue();
-                else return (FRAMEUSB)frameData;
+                else return frameData.GetValueOrDefault();
             }
         }
 
