@@ -24,9 +24,9 @@ namespace SelsaVan
 			Size size = new Size(double.PositiveInfinity, double.PositiveInfinity);
 			element.Measure(size);
 			element.Arrange(new Rect(new Point(0, 0), element.DesiredSize));
-			double w = (element.ActualHeight + element.Margin.Top + element.Margin.Bottom);
-			double h = (element.ActualWidth + element.Margin.Left + element.Margin.Right);
-			RenderTargetBitmap bmpCopied = new RenderTargetBitmap((int)h, (int)w, 96, 96, PixelFormats.Default);
+			double height = (element.ActualHeight + element.Margin.Top + element.Margin.Bottom);
+			double width = (element.ActualWidth + element.Margin.Left + element.Margin.Right);
+			RenderTargetBitmap bmpCopied = new RenderTargetBitmap((int)width, (int)height, 96, 96, PixelFormats.Default);
 			bmpCopied.Render(element);
 			using (FileStream stream = new FileStream(filename, FileMode.Create))
 			{
