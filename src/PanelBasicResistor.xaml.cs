@@ -265,17 +265,17 @@ namespace SelsaVan
 		{
 			// lockTaken with Monitor.Enter(ref) makes sure Exit runs only if the lock was really
 			// taken, even when Enter throws.
-			object obj = default(object);
+			object lockObject = default(object);
 			bool lockTaken = false;
 			try
 			{
-                System.Threading.Monitor.Enter(obj = this.msg.lockObj, ref lockTaken);
+                System.Threading.Monitor.Enter(lockObject = this.msg.lockObj, ref lockTaken);
 				int i = 0;
 				// nCount() is evaluated again on every pass while frames are being removed.
 				while (this.msg.queueRcvReq.nCount() > 0)
 				{
-					FRAMEUSB fRAMEUSB = this.msg.queueRcvReq.DeToQueue();
-					this.CheckFrameUsb(fRAMEUSB);
+					FRAMEUSB frame = this.msg.queueRcvReq.DeToQueue();
+					this.CheckFrameUsb(frame);
 					i++;
 				}
 			}
@@ -283,7 +283,7 @@ namespace SelsaVan
 			{
 				if (lockTaken)
 				{
-                    System.Threading.Monitor.Exit(obj);
+                    System.Threading.Monitor.Exit(lockObject);
 				}
 			}
 		}

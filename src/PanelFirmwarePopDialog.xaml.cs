@@ -161,11 +161,11 @@ namespace SelsaVan
         }
         private void ReadParameters()
         {
-            int num = 0;
-            while (num < this.vectData.Length)
+            int i = 0;
+            while (i < this.vectData.Length)
             {
-                this.msg.ReadSdoWord(this.vectData[num].Index, this.vectData[num].SubIdx);
-                num++;
+                this.msg.ReadSdoWord(this.vectData[i].Index, this.vectData[i].SubIdx);
+                i++;
             }
         }
         public void StopCommandAndHidePanel()
@@ -181,11 +181,11 @@ namespace SelsaVan
         /// </summary>
         public void UpdateChartData()
         {
-            bool flag = false;
+            bool lockTaken = false;
             object lockObj = this.msg.lockObj;
             try
             {
-                System.Threading.Monitor.Enter(lockObj, ref flag);
+                System.Threading.Monitor.Enter(lockObj, ref lockTaken);
                 // The count is read again after every dequeue, so a single call handles every
                 // waiting frame.
                 while (this.msg.queueRcvReq.nCount() > 0)
@@ -195,7 +195,7 @@ namespace SelsaVan
             }
             finally
             {
-                if (flag)
+                if (lockTaken)
                 {
                     System.Threading.Monitor.Exit(lockObj);
                 }

@@ -31,7 +31,7 @@ namespace SelsaVan
         /// the id, never by the list position. l1 is appended to and never cleared, so the caller
         /// must pass an empty list.
         /// </summary>
-        private void FillList(List<ComboboxItem> l1, bool flag, int ch)   // list /   flag true: Not Selected, flag false: Immediate Trigger
+        private void FillList(List<ComboboxItem> l1, bool isChannelList, int ch)   // list /   isChannelList true: Not Selected, isChannelList false: Immediate Trigger
         {
             // Any culture other than "ko-KR" or "zh-CN" takes the English list, because "en-US"
             // shares its case with default. A new language needs its own case here, or it will
@@ -42,10 +42,10 @@ namespace SelsaVan
                 default:
 
                     // Id 255 is always added first, so it is the first entry of the combo box in
-                    // every language. Its text depends on how the list is used: with flag true it
-                    // reads as "Not Selected" for a channel source, and with flag false it reads
-                    // as the immediate-trigger choice for a trigger source.
-                    if (flag)
+                    // every language. Its text depends on how the list is used: with isChannelList
+                    // true it reads as "Not Selected" for a channel source, and with isChannelList
+                    // false it reads as the immediate-trigger choice for a trigger source.
+                    if (isChannelList)
                         l1.Add(new ComboboxItem(255, "Not Selected"));
                     else
                         l1.Add(new ComboboxItem(255, "Immediate Trigger"));
@@ -185,9 +185,9 @@ namespace SelsaVan
 
                 case "ko-KR":
 
-                    // In this language the flag-true text stays in English. Only the flag-false
-                    // text is translated.
-                    if (flag)
+                    // In this language the isChannelList-true text stays in English. Only the
+                    // isChannelList-false text is translated.
+                    if (isChannelList)
                         l1.Add(new ComboboxItem(255, "Not Selected"));
                     else
                         l1.Add(new ComboboxItem(255, "즉시 트리거"));
@@ -322,7 +322,7 @@ namespace SelsaVan
 
                     // Both texts for id 255 stay in English here. The signal names below are
                     // translated, but the bit names stay in English.
-                    if (flag)
+                    if (isChannelList)
                         l1.Add(new ComboboxItem(255, "Not Selected"));
                     else
                         l1.Add(new ComboboxItem(255, "Immediate Trigger"));
@@ -481,57 +481,57 @@ namespace SelsaVan
                     // ends, rather than one redraw per point.
                     using (this.Plot[nChn].SuspendUpdates())
                     {
-                        float num3;
+                        float sample;
                         // All queued samples go to this single channel. dataLog holds no channel
                         // tag, so the caller must queue only samples that belong to nChn before
                         // posting this work.
                         while (this.dataLog.Count > 0)
                         {
-                            num3 = this.dataLog.Dequeue();
+                            sample = this.dataLog.Dequeue();
                             // The sample is stored at the index equal to the _dataSeries count
                             // before the append. Channels[nChn, i] therefore holds the y value of
                             // point i, and the plotted series and the array stay in step. The
                             // second dimension of Channels must be at least as large as the total
                             // number of points received, or this assignment throws
                             // IndexOutOfRangeException.
-                            this.Channels[nChn, this._dataSeries[nChn].Count] = (double)num3;
+                            this.Channels[nChn, this._dataSeries[nChn].Count] = sample;
                             // The x value is the point index times baseTime. For example, with
                             // baseTime 0.5 the fifth point (index 4) lands at x = 2.0. The FFT
                             // series is appended first, using its own count, and then _dataSeries
                             // gets the same value. Both series are kept the same length by always
                             // appending to them in pairs.
-                            this._dataSeriesFFT[nChn].Append((double)this.baseTime * (double)this._dataSeriesFFT[nChn].Count,
+                            this._dataSeriesFFT[nChn].Append(this.baseTime * this._dataSeriesFFT[nChn].Count,
                                 new double[] { 
                             this.Channels[nChn, this._dataSeriesFFT[nChn].Count]
                          });
-                            this._dataSeries[nChn].Append((double)this.baseTime * (double)this._dataSeries[nChn].Count,
+                            this._dataSeries[nChn].Append(this.baseTime * this._dataSeries[nChn].Count,
                                 new double[] { 
                           this.Channels[nChn, this._dataSeries[nChn].Count], 
                      });
 
                             // Once the FFT series holds more than NUMBUFFERFFT points, each pass
                             // through the loop also takes up to two further samples. nXStart is 0,
-                            // so num equals j and the bound is nFramesToAdd, which is 2. The
-                            // "Count > num" test holds as soon as the series has at least 1 or 2
+                            // so nPoint equals j and the bound is nFramesToAdd, which is 2. The
+                            // "Count > nPoint" test holds as soon as the series has at least 1 or 2
                             // points, so both extra samples are dequeued while the queue holds them.
                             if (((IDataSeries<double, double>)this._dataSeriesFFT[nChn]).Count > this.NUMBUFFERFFT)
                             {
                                 for (uint j = nXStart; j < nFramesToAdd; j++)
                                 {
-                                    uint num = j + nXStart;
-                                    if (((IDataSeries<double, double>)this._dataSeries[nChn]).Count > num && this.dataLog.Count > 0)
+                                    uint nPoint = j + nXStart;
+                                    if (((IDataSeries<double, double>)this._dataSeries[nChn]).Count > nPoint && this.dataLog.Count > 0)
                                     {
                                         // This second Dequeue follows the same index and x rules
                                         // as the first one above: the array slot, the FFT append
                                         // and the series append are done in that order.
-                                        num3 = this.dataLog.Dequeue();
+                                        sample = this.dataLog.Dequeue();
 
-                                        this.Channels[nChn, this._dataSeries[nChn].Count] = (double)num3;
-                                        this._dataSeriesFFT[nChn].Append((double)this.baseTime * (double)this._dataSeriesFFT[nChn].Count,
+                                        this.Channels[nChn, this._dataSeries[nChn].Count] = sample;
+                                        this._dataSeriesFFT[nChn].Append(this.baseTime * this._dataSeriesFFT[nChn].Count,
                                             new double[] { 
                                             this.Channels[nChn, this._dataSeriesFFT[nChn].Count],
                                          });
-                                        this._dataSeries[nChn].Append((double)this.baseTime * (double)this._dataSeries[nChn].Count,
+                                        this._dataSeries[nChn].Append(this.baseTime * this._dataSeries[nChn].Count,
                                             new double[] { 
                                          this.Channels[nChn, this._dataSeries[nChn].Count],
                                         });
@@ -578,11 +578,11 @@ namespace SelsaVan
 
                     using (this.Plot[nChn].SuspendUpdates())
                     {
-                        float num3;
+                        float sample;
                         while (this.dataLog.Count > 0)
                         {
-                            num3 = this.dataLog.Dequeue();
-                            this.Channels[nChn, this._dataSeries[nChn].Count] = (double)num3;
+                            sample = this.dataLog.Dequeue();
+                            this.Channels[nChn, this._dataSeries[nChn].Count] = sample;
                             this._dataSeriesFFT[nChn].Append(this.baseTime * this._dataSeriesFFT[nChn].Count,
                                 new double[] {
                             this.Channels[nChn, this._dataSeriesFFT[nChn].Count]
@@ -595,17 +595,17 @@ namespace SelsaVan
                             {
                                 for (uint j = nXStart; j < nFramesToAdd; j++)
                                 {
-                                    uint num = j + nXStart;
-                                    if (this._dataSeries[nChn].Count > num && this.dataLog.Count > 0)
+                                    uint nPoint = j + nXStart;
+                                    if (this._dataSeries[nChn].Count > nPoint && this.dataLog.Count > 0)
                                     {
-                                        num3 = this.dataLog.Dequeue();
+                                        sample = this.dataLog.Dequeue();
 
-                                        this.Channels[nChn, this._dataSeries[nChn].Count] = (double)num3;
-                                        this._dataSeriesFFT[nChn].Append((double)this.baseTime * (double)this._dataSeriesFFT[nChn].Count,
+                                        this.Channels[nChn, this._dataSeries[nChn].Count] = sample;
+                                        this._dataSeriesFFT[nChn].Append(this.baseTime * this._dataSeriesFFT[nChn].Count,
                                             new double[]{
                                             this.Channels[nChn, this._dataSeriesFFT[nChn].Count],
                                          });
-                                        this._dataSeries[nChn].Append((double)this.baseTime * (double)this._dataSeries[nChn].Count,
+                                        this._dataSeries[nChn].Append(this.baseTime * this._dataSeries[nChn].Count,
                                             new double[] {
                                          this.Channels[nChn, this._dataSeries[nChn].Count],
                                         });
@@ -647,11 +647,11 @@ namespace SelsaVan
 
                     using (this.Plot[nChn].SuspendUpdates())
                     {
-                        float num3;
+                        float sample;
                         while (this.dataLog.Count > 0)
                         {
-                            num3 = this.dataLog.Dequeue();
-                            this.Channels[nChn, this._dataSeries[nChn].Count] = (double)num3;
+                            sample = this.dataLog.Dequeue();
+                            this.Channels[nChn, this._dataSeries[nChn].Count] = sample;
                             this._dataSeriesFFT[nChn].Append(this.baseTime * this._dataSeriesFFT[nChn].Count,
                                 new double[] {
                             this.Channels[nChn, this._dataSeriesFFT[nChn].Count]
@@ -664,17 +664,17 @@ namespace SelsaVan
                             {
                                 for (uint j = nXStart; j < nFramesToAdd; j++)
                                 {
-                                    uint num = j + nXStart;
-                                    if (this._dataSeries[nChn].Count > num && this.dataLog.Count > 0)
+                                    uint nPoint = j + nXStart;
+                                    if (this._dataSeries[nChn].Count > nPoint && this.dataLog.Count > 0)
                                     {
-                                        num3 = this.dataLog.Dequeue();
+                                        sample = this.dataLog.Dequeue();
 
-                                        this.Channels[nChn, this._dataSeries[nChn].Count] = (double)num3;
-                                        this._dataSeriesFFT[nChn].Append((double)this.baseTime * (double)this._dataSeriesFFT[nChn].Count,
+                                        this.Channels[nChn, this._dataSeries[nChn].Count] = sample;
+                                        this._dataSeriesFFT[nChn].Append(this.baseTime * this._dataSeriesFFT[nChn].Count,
                                             new double[]{
                                             this.Channels[nChn, this._dataSeriesFFT[nChn].Count],
                                          });
-                                        this._dataSeries[nChn].Append((double)this.baseTime * (double)this._dataSeries[nChn].Count,
+                                        this._dataSeries[nChn].Append(this.baseTime * this._dataSeries[nChn].Count,
                                             new double[] {
                                          this.Channels[nChn, this._dataSeries[nChn].Count],
                                         });
@@ -718,11 +718,11 @@ namespace SelsaVan
 
                     using (this.Plot[nChn].SuspendUpdates())
                     {
-                        float num3;
+                        float sample;
                         while (this.dataLog.Count > 0)
                         {
-                            num3 = this.dataLog.Dequeue();
-                            this.Channels[nChn, this._dataSeries[nChn].Count] = (double)num3;
+                            sample = this.dataLog.Dequeue();
+                            this.Channels[nChn, this._dataSeries[nChn].Count] = sample;
                             this._dataSeriesFFT[nChn].Append(this.baseTime * this._dataSeriesFFT[nChn].Count,
                                 new double[] {
                             this.Channels[nChn, this._dataSeriesFFT[nChn].Count]
@@ -735,17 +735,17 @@ namespace SelsaVan
                             {
                                 for (uint j = nXStart; j < nFramesToAdd; j++)
                                 {
-                                    uint num = j + nXStart;
-                                    if (this._dataSeries[nChn].Count > num && this.dataLog.Count > 0)
+                                    uint nPoint = j + nXStart;
+                                    if (this._dataSeries[nChn].Count > nPoint && this.dataLog.Count > 0)
                                     {
-                                        num3 = this.dataLog.Dequeue();
+                                        sample = this.dataLog.Dequeue();
 
-                                        this.Channels[nChn, this._dataSeries[nChn].Count] = (double)num3;
-                                        this._dataSeriesFFT[nChn].Append((double)this.baseTime * (double)this._dataSeriesFFT[nChn].Count,
+                                        this.Channels[nChn, this._dataSeries[nChn].Count] = sample;
+                                        this._dataSeriesFFT[nChn].Append(this.baseTime * this._dataSeriesFFT[nChn].Count,
                                             new double[]{
                                             this.Channels[nChn, this._dataSeriesFFT[nChn].Count],
                                          });
-                                        this._dataSeries[nChn].Append((double)this.baseTime * (double)this._dataSeries[nChn].Count,
+                                        this._dataSeries[nChn].Append(this.baseTime * this._dataSeries[nChn].Count,
                                             new double[] {
                                          this.Channels[nChn, this._dataSeries[nChn].Count],
                                         });

@@ -814,27 +814,27 @@ namespace SelsaVan
             s33.Visibility = Visibility.Hidden;
         }
 
-        void ShowPlot(int num)
+        void ShowPlot(int nChn)
         {
             // A chart can only be shown once its channel has been configured by a trigger setup.
             // Otherwise only the layout is refreshed.
-            if (bIsCfgChConfigured[num])
+            if (bIsCfgChConfigured[nChn])
             {
-                bIsPanelVisible[num] = true;
+                bIsPanelVisible[nChn] = true;
                 // The merged chart holds one series and one Y axis for each channel, in channel
                 // order from 0 to 3.
-                Plot[4].RenderableSeries[num].IsVisible = true;
-                Plot[4].YAxes[num].Visibility = Visibility.Visible;
+                Plot[4].RenderableSeries[nChn].IsVisible = true;
+                Plot[4].YAxes[nChn].Visibility = Visibility.Visible;
             }
 
             if (bIsSinglePanel == false) ShowSinglePlot();
         }
 
-        void HidePlot(int num)
+        void HidePlot(int nChn)
         {
-            bIsPanelVisible[num] = false;
-            Plot[4].RenderableSeries[num].IsVisible = false;
-            Plot[4].YAxes[num].Visibility = Visibility.Hidden;
+            bIsPanelVisible[nChn] = false;
+            Plot[4].RenderableSeries[nChn].IsVisible = false;
+            Plot[4].YAxes[nChn].Visibility = Visibility.Hidden;
 
             if (bIsSinglePanel == false) ShowSinglePlot();
         }
