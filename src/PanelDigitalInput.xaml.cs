@@ -192,7 +192,7 @@ namespace SelsaVan
             // function index above 255 would overlap the filter field.
             data |= (UInt16)(cbxDF1.SelectedIndex << 8);
             // The written index is the unshifted 0x2200 series, regardless of IdxOffset.
-            msg.WriteSdoWord(vectData[0].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[0].Index, 0, data);
         }
 
         private void Update_Input2(object sender, RoutedEventArgs e)
@@ -205,7 +205,7 @@ namespace SelsaVan
             data = (btS2.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS2.SelectedIndex);
             data |= (UInt16)(cbxDF2.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[1].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[1].Index, 0, data);
         }
 
         private void Update_Input3(object sender, RoutedEventArgs e)
@@ -218,7 +218,7 @@ namespace SelsaVan
             data = (btS3.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS3.SelectedIndex);
             data |= (UInt16)(cbxDF3.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[2].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[2].Index, 0, data);
         }
 
         private void Update_Input4(object sender, RoutedEventArgs e)
@@ -231,7 +231,7 @@ namespace SelsaVan
             data = (btS4.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS4.SelectedIndex);
             data |= (UInt16)(cbxDF4.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[3].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[3].Index, 0, data);
         }
 
         private void Update_Input5(object sender, RoutedEventArgs e)
@@ -244,7 +244,7 @@ namespace SelsaVan
             data = (btS5.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS5.SelectedIndex);
             data |= (UInt16)(cbxDF5.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[4].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[4].Index, 0, data);
         }
 
         private void Update_Input6(object sender, RoutedEventArgs e)
@@ -257,7 +257,7 @@ namespace SelsaVan
             data = (btS6.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS6.SelectedIndex);
             data |= (UInt16)(cbxDF6.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[5].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[5].Index, 0, data);
         }
 
         private void Update_Input7(object sender, RoutedEventArgs e)
@@ -270,7 +270,7 @@ namespace SelsaVan
             data = (btS7.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS7.SelectedIndex);
             data |= (UInt16)(cbxDF7.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[6].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[6].Index, 0, data);
         }
 
         private void Update_Input8(object sender, RoutedEventArgs e)
@@ -283,7 +283,7 @@ namespace SelsaVan
             data = (btS8.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS8.SelectedIndex);
             data |= (UInt16)(cbxDF8.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[7].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[7].Index, 0, data);
         }
 
         private void Update_Input9(object sender, RoutedEventArgs e)
@@ -296,7 +296,7 @@ namespace SelsaVan
             data = (btS9.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS9.SelectedIndex);
             data |= (UInt16)(cbxDF9.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[8].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[8].Index, 0, data);
         }
 
         private void Update_Input10(object sender, RoutedEventArgs e)
@@ -309,7 +309,7 @@ namespace SelsaVan
             data = (btS10.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS10.SelectedIndex);
             data |= (UInt16)(cbxDF10.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[9].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[9].Index, 0, data);
         }
 
         private void Update_Input11(object sender, RoutedEventArgs e)
@@ -322,7 +322,7 @@ namespace SelsaVan
             data = (btS11.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS11.SelectedIndex);
             data |= (UInt16)(cbxDF11.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[10].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[10].Index, 0, data);
         }
 
         private void Update_Input12(object sender, RoutedEventArgs e)
@@ -335,7 +335,7 @@ namespace SelsaVan
             data = (btS12.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS12.SelectedIndex);
             data |= (UInt16)(cbxDF12.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[11].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[11].Index, 0, data);
         }
 
         private void Update_Input13(object sender, RoutedEventArgs e)
@@ -348,7 +348,7 @@ namespace SelsaVan
             data = (btS13.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS13.SelectedIndex);
             data |= (UInt16)(cbxDF13.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[12].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[12].Index, 0, data);
         }
 
         private void Update_Input14(object sender, RoutedEventArgs e)
@@ -361,7 +361,7 @@ namespace SelsaVan
             data = (btS14.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS14.SelectedIndex);
             data |= (UInt16)(cbxDF14.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[13].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[13].Index, 0, data);
         }
 
         private void Update_Input15(object sender, RoutedEventArgs e)
@@ -374,7 +374,7 @@ namespace SelsaVan
             data = (btS15.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS15.SelectedIndex);
             data |= (UInt16)(cbxDF15.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[14].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[14].Index, 0, data);
         }
 
         private void Update_Input16(object sender, RoutedEventArgs e)
@@ -387,7 +387,7 @@ namespace SelsaVan
             data = (btS16.IsChecked == true) ? (UInt16)0x8000 : (UInt16)0x0000;
             data |= (UInt16)(cbxS16.SelectedIndex);
             data |= (UInt16)(cbxDF16.SelectedIndex << 8);
-            msg.WriteSdoWord(vectData[15].Index, 0, (UInt16)data);
+            msg.WriteSdoWord(vectData[15].Index, 0, data);
         }
 
         private void btSave_Click(object sender, RoutedEventArgs e)

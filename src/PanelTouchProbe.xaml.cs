@@ -534,7 +534,7 @@ namespace SelsaVan
             {
                 while (msg.queueRcvReq.nCount() > 0)
                 {
-                    FRAMEUSB frame = (FRAMEUSB)msg.queueRcvReq.DeToQueue();
+                    FRAMEUSB frame = msg.queueRcvReq.DeToQueue();
                     CheckFrameUsb(frame);
                 }
             }
