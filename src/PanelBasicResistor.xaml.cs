@@ -270,13 +270,11 @@ namespace SelsaVan
 			try
 			{
                 System.Threading.Monitor.Enter(lockObject = this.msg.lockObj, ref lockTaken);
-				int i = 0;
-				// nCount() is evaluated again on every pass while frames are being removed.
+				// Every queued frame is handled.
 				while (this.msg.queueRcvReq.nCount() > 0)
 				{
 					FRAMEUSB frame = this.msg.queueRcvReq.DeToQueue();
 					this.CheckFrameUsb(frame);
-					i++;
 				}
 			}
 			finally
