@@ -527,11 +527,7 @@ namespace SelsaVan {
 				if (index == 2)
 					GetLoadEncoderConfigValue();
 			}
-			catch (FormatException ex) {
-				MessageBox.Show(ex.Message);
-				return;
-			}
-			catch (OverflowException ex) {
+			catch (Exception ex) when (ex is FormatException || ex is OverflowException) {
 				MessageBox.Show(ex.Message);
 				return;
 			}
@@ -612,11 +608,7 @@ namespace SelsaVan {
 				if (index == 2)
 					GetLoadEncoderConfigValue();
 			}
-			catch (FormatException ex) {
-				MessageBox.Show(ex.Message);
-				return;
-			}
-			catch (OverflowException ex) {
+			catch (Exception ex) when (ex is FormatException || ex is OverflowException) {
 				MessageBox.Show(ex.Message);
 				return;
 			}
