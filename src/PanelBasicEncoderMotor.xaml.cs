@@ -933,10 +933,10 @@ namespace SelsaVan
             index &= (ushort)~IdxOffset;
 
 
-            // On family 4 the motor objects live 0x80 lower, at 0x2780 to 0x27FF, so they are
-            // shifted up here to reuse the 0x28xx cases. Example: 0x2781 becomes 0x2801, which is
-            // the number of poles.
-            if (nDrvFamily == 4)
+            // On families 4 and 5 the motor objects live 0x80 lower, at 0x2780 to 0x27FF, so they
+            // are shifted up here to reuse the 0x28xx cases. Example: 0x2781 becomes 0x2801, which
+            // is the number of poles.
+            if (nDrvFamily == 4 || nDrvFamily == 5)
             {
                 if (index >= 0x2780 && index < 0x2800)
                 {
