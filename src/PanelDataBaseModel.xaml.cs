@@ -59,7 +59,8 @@ namespace SelsaVan
         bool bStartDbaseXml = false;
         ushort nDrvFamily = 0;
         private ushort nCurrentIndexTab;
-        private string sCurrentIndexFilterTab;
+        // The panel starts on group 0 (nCurrentIndexTab = 0), whose filter is "0x20".
+        private string sCurrentIndexFilterTab = "0x20";
         bool bOnline = false;
         private uint drive_enabled;
         bool bBackupToFile;
@@ -647,7 +648,8 @@ namespace SelsaVan
 
         /// <summary>
         /// Validates the hex cell and, if it is in range, writes it. Read-only rows are ignored.
-        /// Input must start with "0x", except for STRING.
+        /// Input must start with "0x", except for STRING and REAL, whose hex cell holds the same
+        /// text as the decimal cell.
         /// </summary>
         private void OnKeyDownHandlerHex(CiaDs402 item)
         {
@@ -658,7 +660,7 @@ namespace SelsaVan
                 string strMaxRead = item.MaxHex;
                 // Caption for messages, e.g. index "0x2000", subindex "0x1" gives "0x2000:01".
                 string strIndx = item.ObjecIndex.ToString() + ":0" + item.SubIndex.Substring(2);
-                if (!strRead.StartsWith("0x") && !item.DataType.StartsWith("STRING"))
+                if (!strRead.StartsWith("0x") && !item.DataType.StartsWith("STRING") && !item.DataType.Equals("REAL"))
                 {
                     item.ValDec = "";
                     item.ValHex = "";
@@ -689,8 +691,9 @@ namespace SelsaVan
                     }
                     else if (item.DataType.Equals("REAL"))
                     {
+                        // Validated as the decimal cell is, which also mirrors the text back.
                         item.ValDec = item.ValHex;
-                        WriteSelectedObject(item);
+                        OnKeyDownHandlerDec(item);
                     }
                     else if (item.DataType.Equals("UINT"))
                     {
@@ -1224,6 +1227,30 @@ namespace SelsaVan
                 }
                 else if (item.DataType.Equals("REAL"))
                 {
+                    // Text that Convert.ToSingle in WriteSelectedObject cannot read is rejected.
+                    if (GetValueConv<float>(strRead).Equals(""))
+                    {
+                        item.ValDec = "";
+                        item.ValHex = "";
+                        switch (sCulture)
+                        {
+                            case "en-US":
+                                MessageBox.Show("Check data type!", strIndx, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                                break;
+                            case "ko-KR":
+                                MessageBox.Show("데이터 타입 확인하십시오!", strIndx, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                                break;
+                            case "zh-CN":
+                                MessageBox.Show("请确认数据类型!", strIndx, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                                break;
+                            default:
+                                MessageBox.Show("Check data type!", strIndx, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                                break;
+                        }
+                        msg.ReadSdoWordLen(Convert.ToUInt16(item.ObjecIndex.Substring(2), 16), Convert.ToByte(item.SubIndex.Substring(2), 16), GetNumberOfBytes(item.DataType));
+                        brBackUpParam.Value += 1;
+                        return;
+                    }
                     item.ValHex = item.ValDec;
                     WriteSelectedObject(item);
                 }
